@@ -58,6 +58,10 @@ namespace allanor
             {
                 newtext = get_baselink(url, m_row);
             }
+            else if (sttype == "url_bool")
+            {
+                newtext = url_bool(url);
+            }
             return newtext;
         }
 

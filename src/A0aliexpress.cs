@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using CefSharp;
 using Newtonsoft.Json;
 using allanor;
-using mellelio;
 
 namespace allanor
 {

@@ -308,7 +308,8 @@ namespace allanor
 
 		public string get_itemid(string url)
 		{
-			return stringtype("", url, "get_itemid");
+			string text = stringtype("", url, "get_itemid");
+			return text == "" ? null : text;
 		}
 
 		public string get_baselink(string url)
@@ -454,7 +455,7 @@ namespace allanor
 					{
 						key = "nr_check";
 					}
-					if (text3.IndexOf("amzon") > 0)
+					if (text3.IndexOf("amazon") > 0)
 					{
 						key = "nr_check";
 					}

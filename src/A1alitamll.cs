@@ -5,10 +5,8 @@ using System.Text.RegularExpressions;
 using System.IO;
 using mshtml;
 using allanor;
-using luyou;
 using System.Management;
 using System.Runtime.InteropServices;
-using taobao;
 
 namespace allanor
 {
@@ -687,11 +685,11 @@ namespace allanor
                 try
 
                 {
-                    getord = luyou.pub.GetHttpWebRequestutf8(url);
+                    getord = pub.GetHttpWebRequestutf8(url);
                 }
                 catch
                 {
-                    getord = luyou.pub.GetHttpWebRequest(url);
+                    getord = pub.GetHttpWebRequest(url);
                 }
             }
             else
@@ -699,12 +697,12 @@ namespace allanor
                 try
 
                 {
-                    getord = luyou.pub.GetHttpWebRequest(url);
+                    getord = pub.GetHttpWebRequest(url);
                 }
                 catch
                 {
 
-                    getord = luyou.pub.GetHttpWebRequestutf8(url);
+                    getord = pub.GetHttpWebRequestutf8(url);
                 }
             }
 
@@ -850,14 +848,14 @@ namespace allanor
                 {
                     jggg = jggg + System.Environment.NewLine + shipin_link_fujia(asd[1], url);
                 }
-                jggg = luyou.Fuc.qu_tou_wei(jggg, System.Environment.NewLine);
-                jggg = jggg.Replace(luyou.Fuc.l + luyou.Fuc.l, luyou.Fuc.l);
+                jggg = Fuc.qu_tou_wei(jggg, System.Environment.NewLine);
+                jggg = jggg.Replace(Fuc.l + Fuc.l, Fuc.l);
             }
             else
             {
                 jggg = shipin_link_fujia(shtml, url);
             }
-            jggg = sfc.pass_cf(jggg, luyou.Fuc.l);
+            jggg = sfc.pass_cf(jggg, Fuc.l);
             return jggg;
         }
         /// <summary>
@@ -898,7 +896,7 @@ namespace allanor
                         string vid = fctiqu(shipin_jscode1, "", ".swf{tld}.mp4{tld}.flv");
                         vid = fctiqu(vid, "/{tld}/{tld}/{tld}/{tld}{fenge}", "");
 
-                        shipin_jscode = luyou.pub.GetHttp_windows1_utf8("http://cloud.video.taobao.com/videoapi/info.php?vid=" + vid + "&uid=" + uid + "&p=" + pid + "&t=" + tid);
+                        shipin_jscode = pub.GetHttp_windows1_utf8("http://cloud.video.taobao.com/videoapi/info.php?vid=" + vid + "&uid=" + uid + "&p=" + pid + "&t=" + tid);
                 }
                     
                     // If the service reply has no "play", the original segment is searched
@@ -1075,7 +1073,7 @@ namespace allanor
 
                         // Option file names are regenerated from the final URL list, so both lists
                         // have the same number of lines.
-                        jpg直接拿到宝贝链接 = luyou.Fuc.qu_tou_wei(jpg直接拿到宝贝链接, F.l);
+                        jpg直接拿到宝贝链接 = Fuc.qu_tou_wei(jpg直接拿到宝贝链接, F.l);
             filename直接拿到的文件名 = Save_filename(jpg直接拿到宝贝链接, "A" + usr.half_filename("产品"));
 
             string C_Innertext_jpgandtext = jpg_and_text_fromcsv(shtml);
@@ -1112,7 +1110,7 @@ namespace allanor
                     }
                     hhhh = hhhh + asd22[r] + Fuc.l;
                 }
-                filename直接拿到的文件名 = luyou.Fuc.qu_tou_wei(hhhh, System.Environment.NewLine);
+                filename直接拿到的文件名 = Fuc.qu_tou_wei(hhhh, System.Environment.NewLine);
             }
             if (jpg直接拿到宝贝链接.Length > 0)
             {
@@ -1196,8 +1194,8 @@ namespace allanor
             // list below uses the same order so that pub.fie_ddr[i] matches pub.fie_name[i].
             string 存放到里面的地址 = jpg直接拿到宝贝链接 + System.Environment.NewLine + shipin_url + System.Environment.NewLine + B定义文件名 + System.Environment.NewLine + C获取详情图片FFFF + System.Environment.NewLine + C获取其他相关图片MMMM;
             string 写道本地文件的地址 = filename直接拿到的文件名 + System.Environment.NewLine + filename_shipin + System.Environment.NewLine + filename_B + System.Environment.NewLine + filename_C + System.Environment.NewLine + filename_Maybe_AD;
-            存放到里面的地址 = luyou.Fuc.qu_tou_wei(存放到里面的地址, System.Environment.NewLine);
-            写道本地文件的地址 = luyou.Fuc.qu_tou_wei(写道本地文件的地址, System.Environment.NewLine);
+            存放到里面的地址 = Fuc.qu_tou_wei(存放到里面的地址, System.Environment.NewLine);
+            写道本地文件的地址 = Fuc.qu_tou_wei(写道本地文件的地址, System.Environment.NewLine);
             // Fewer than 30 characters, or no "http" in the list, means nothing to download, and
             // the method fails before any file is written.
             if (存放到里面的地址.Length < 30 || ("1111" + 存放到里面的地址).IndexOf("http") < 3)

@@ -10,7 +10,6 @@ using System.Drawing.Imaging;
 using System.Management;
 using System.Web;
 using System.Security.Cryptography.X509Certificates;
-using TuLaoDa_View;
 using ZXing.QrCode;
 using Newtonsoft.Json;
 namespace allanor

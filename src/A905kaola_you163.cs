@@ -8,8 +8,6 @@ namespace allanor
     using System.Text;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
-    using zxing;
-    using zxing.common;
 
     internal class A905kaola_you163
     {

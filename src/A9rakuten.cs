@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using mellelio;
 using System.IO;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;

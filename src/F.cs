@@ -49,7 +49,7 @@ namespace allanor
         {
             // Only the listed system codes or the listed account see the box. Text of 1000
             // characters or more is cut to its first 1000 and followed by its full length.
-            if (usr.SyStemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.SyStemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A" | usr.username == "示例账户")
+            if (usr.sytemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.sytemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A" | usr.username == "示例账户")
             {
                 if (shtml.ToString().Length < 1000)
                 {
@@ -68,14 +68,14 @@ namespace allanor
         public static bool BL
         {
             get {
-                return usr.SyStemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.SyStemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A";
+                return usr.sytemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.sytemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A";
             }
         }
         public static void wb1(object shtml)
         {
             // && binds tighter than |, so U_canshow > 0 only gates the account-name check; the two
             // system codes write regardless of it.
-            if (usr.SyStemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.SyStemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A" | usr.username == "示例账户" && U_canshow > 0)
+            if (usr.sytemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.sytemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A" | usr.username == "示例账户" && U_canshow > 0)
             {
 
                 A0Fc fc = new A0Fc();
@@ -85,7 +85,7 @@ namespace allanor
         public static int c001 = 0;
         public static void w1(object shtml)
         {
-            if (usr.SyStemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.SyStemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A" | usr.username == "示例账户")
+            if (usr.sytemcode == "BFEBFBDLTFF000ALA065518DIAFC3D1" | usr.sytemcode == "BFEBFBDLTFF0004LA06E3FCDI7E436A" | usr.username == "示例账户")
             {
 
                 A0Fc fc = new A0Fc();

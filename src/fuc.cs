@@ -215,7 +215,7 @@ namespace allanor
             return lo;
         }
 
-        public static string qu_tou_wei(string shtml, string passd)
+        public static string qu_tou_wei(this string shtml, string passd)
         {
             // "{end}" and "{sat}" act as anchors that make Replace work only at the end and the
             // start. The result collapses runs of passd and trims passd from both ends. For

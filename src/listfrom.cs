@@ -142,7 +142,7 @@ namespace allanor
 
             httpstr = httpstr.Replace("<a href=\"//", "<a href=\"" + http_tmb + "://");
             httpstr = httpstr.Replace("<a href=\"/", "<a href=\"" + cjxx);
-            httpstr = httpstr.Replace("<a href=\"http", "{tld_tppt_true}");
+            httpstr = httpstr.Replace("<a href=\"http", "{s}{tld_tppt_htp}");
 
             httpstr = httpstr.Replace("href=\"//", http_tmb + "://");
             httpstr = httpstr.Replace("href=\"//", cjxx);
@@ -155,7 +155,7 @@ namespace allanor
 
             httpstr = httpstr.Replace("<img src=\"//", "<img src=\"" + http_tmb + "://");
             httpstr = httpstr.Replace("<img src=\"/", "<img src=\"" + cjxx);
-            httpstr = httpstr.Replace("<img src=\"http", "{{s}tld_img_htp}");
+            httpstr = httpstr.Replace("<img src=\"http", "{s}{tld_img_htp}");
 
 
             // The quoted forms are handled first so the quote is swallowed into the marker. The
@@ -773,7 +773,7 @@ namespace allanor
 
             httpstr = httpstr.Replace("<a href=\"//", "<a href=\"" + http_tmb + "://");
             httpstr = httpstr.Replace("<a href=\"/", "<a href=\"" + cjxx);
-            httpstr = httpstr.Replace("<a href=\"http", "{tld_tppt_true}");
+            httpstr = httpstr.Replace("<a href=\"http", "{s}{tld_tppt_htp}");
 
             httpstr = httpstr.Replace("href=\"//", http_tmb + "://");
             httpstr = httpstr.Replace("href=\"//", cjxx);
@@ -786,7 +786,7 @@ namespace allanor
 
             httpstr = httpstr.Replace("<img src=\"//", "<img src=\"" + http_tmb + "://");
             httpstr = httpstr.Replace("<img src=\"/", "<img src=\"" + cjxx);
-            httpstr = httpstr.Replace("<img src=\"http", "{{s}tld_img_htp}");
+            httpstr = httpstr.Replace("<img src=\"http", "{s}{tld_img_htp}");
 
 
             httpstr = httpstr.Replace("\"http://", "{s}{htp}");
