@@ -1,6 +1,7 @@
 namespace elvinex
 {
     using allanor;
+    using System;
     using System.Windows.Forms;
 
     /// <summary>
@@ -18,21 +19,29 @@ namespace elvinex
             this.ShowInTaskbar = false;
         }
 
+        /// <summary>Keeps the start window out of sight once the message loop has shown it.</summary>
         public void Hide001()
         {
             this.hide001 = true;
+            this.Opacity = 0;
         }
 
-        protected override void SetVisibleCore(bool value)
+        protected override void OnLoad(EventArgs e)
         {
-            if (value && this.main == null)
+            base.OnLoad(e);
+            new A0daohang().load_suport_from_text();
+            this.main = new T_browser();
+            this.main.FormClosed += (s, a) => Application.Exit();
+            this.main.Show();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (this.hide001)
             {
-                new A0daohang().load_suport_from_text();
-                this.main = new T_browser();
-                this.main.FormClosed += (s, e) => Application.Exit();
-                this.main.Show();
+                this.Hide();
             }
-            base.SetVisibleCore(value && !this.hide001);
         }
     }
 }

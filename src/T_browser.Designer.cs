@@ -43,8 +43,8 @@ namespace allanor
             this.timer2 = new Timer(this.components);
             this.timer3 = new Timer(this.components);
             // panel3: address bar
+            this.panel3.SetBounds(0, 0, 1280, 34);
             this.panel3.Dock = DockStyle.Top;
-            this.panel3.Height = 34;
             this.textBox1.SetBounds(6, 6, 520, 24);
             this.textBox1.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
             this.button1.SetBounds(532, 4, 60, 27);

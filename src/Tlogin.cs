@@ -10,6 +10,7 @@ namespace allanor
         private TextBox textBoxusr = new TextBox();
         private TextBox textBoxpas = new TextBox();
         private Button buttonlogin = new Button();
+        private Button buttonclose = new Button();
         private Label labelmsg = new Label();
 
         public Tlogin()
@@ -28,10 +29,14 @@ namespace allanor
             this.buttonlogin.SetBounds(80, 88, 100, 28);
             this.buttonlogin.Text = "登录";
             this.buttonlogin.Click += new EventHandler(this.buttonlogin_Click);
+            this.buttonclose.SetBounds(190, 88, 100, 28);
+            this.buttonclose.Text = "关闭";
+            this.buttonclose.Click += (s, e) => this.Close();
             this.labelmsg.SetBounds(20, 124, 290, 40);
             this.labelmsg.ForeColor = Color.Red;
-            this.Controls.AddRange(new Control[] { this.textBoxusr, this.textBoxpas, this.buttonlogin, this.labelmsg });
+            this.Controls.AddRange(new Control[] { this.textBoxusr, this.textBoxpas, this.buttonlogin, this.buttonclose, this.labelmsg });
             this.AcceptButton = this.buttonlogin;
+            this.CancelButton = this.buttonclose;
         }
 
         private void buttonlogin_Click(object sender, EventArgs e)
