@@ -1563,7 +1563,7 @@ namespace allanor
                     if (!(Validatedata(path)))
                     {
                         path = tiqu(newtext, "{\"detailUrl\":\"{tld}data-tfs-url=\"",
-                             "\"editUrl\":{tld}加载中...{ tld}</ table >{ tld}</ style >{ tld}</ tr >{ tld}</ ul >{ tld}</ div >{ tld}\"");
+                             "\"editUrl\":{tld}加载中...{tld}</table>{tld}</style>{tld}</tr>{tld}</ul>{tld}</div>{tld}\"");
                     }
                     if ((Validatedata(path)))
                     {

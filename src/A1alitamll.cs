@@ -914,7 +914,7 @@ namespace allanor
                     if (urlshipin_if_ok.Length < 7 && (shtml.IndexOf(" Hub.config.set('video") > 0 | shtml.IndexOf(",\"mainVideoId\":\"") > 0 | shtml.IndexOf("cloud.video.taobao.com/play/u/")>0))//2017-2-23：shipin_jscode1得到的视频猜测：tb_shipin_if=1
                     {
                         string shipinjscode1 = tiqu(shtml, "Hub.config.set('video", "");
-                        shipinjscode1 = tiqu(shtml, "mdskip.taobao.com/core/changeLocation.htm", "");
+                        shipinjscode1 = tiqu(shipinjscode1, "mdskip.taobao.com/core/changeLocation.htm", "");
                         shipinjscode1 = tiqu(shipinjscode1, "", "</script>");
                         string tid = "6\"" + shipinjscode1;
                         tid = tiqu(tid, "\"state\":\"", "");
@@ -923,7 +923,7 @@ namespace allanor
 
 
                         string vid = "";
-                        if (vid.IndexOf(",\"mainVideoId\":") > 0)
+                        if (shipinjscode1.IndexOf(",\"mainVideoId\":") > 0)
                         {
                             vid = shtml;
                             vid = tiqu(vid, ",\"mainVideoId\":\"{tld}\"videoId\":\"", "");
@@ -1563,7 +1563,7 @@ namespace allanor
                 {
                     try
                     {
-                        cf.write_now(newtext + "{miaoshu_html}" + Pttfillter, uurrll);
+                        cf.write_now(newtext + "{miaoshu_html}" + nice1, uurrll);
                     }
                     catch { }
                 }

@@ -873,6 +873,7 @@ namespace allanor
 			shtml=shtml.Replace(",\"valFlashUrl\":\"https:",  "{sptxinhaho},\"valFlashUrl\":\"http:");
 			shtml=shtml.Replace(",\"valFlashUrl\":\"http:",  "{sptxinhaho},\"valFlashUrl\":\"http:");
 			shtml=shtml.Replace(",\"valFlashUrl\":\"//",  "{sptxinhaho},\"valFlashUrl\":\"http://");
+			shtml=shtml.Replace("{sptxinhaho}{sptxinhaho}", "{sptxinhaho}");
 
 
 

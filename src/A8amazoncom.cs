@@ -802,7 +802,7 @@ namespace allanor
                     int m = shtml.IndexOf("]}}],\"");
                     int m2 = shtml.Length;
 
-                    string mi1 = shtml.Substring(m, 600);
+                    string mi1 = shtml.Substring(m, Math.Min(600, m2 - m));
 
                     // The cut is used only if at least 500 characters come before the marker and
                     // more than 600 come after it.
@@ -1874,7 +1874,7 @@ namespace allanor
                 string ccr = tiqur("A8amazoncom", "A_zhutu", "W");
 
                 jpg_html2 = tiqu(shtml, "<span id=\"twisterNonJsData\">{tld}<input type=\"hidden\" name=\"ASIN\"{tld}<li id=\"color_name_0\"", "P.when(\"jQuery\", \"cf\").execute(function($){tld}div id=\"variation_size_name\"{tld}</ul>");
-                jpg_html2 = tiqu(shtml, ccl, ccr);
+                jpg_html2 = tiqu(jpg_html2, ccl, ccr);
 
 
             }

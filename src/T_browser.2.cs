@@ -788,7 +788,7 @@ namespace allanor
                 if (zj == 0)
                 {
                     button2.Text = "获取素材";
-                    if (Fucpiliang("批量判断") == 1)
+                    if (Fucpiliang("判断批量") == 1)
                     {
                         button2.Text = "自动获取";
                     }
