@@ -44,7 +44,7 @@ namespace tests
         public string Page(string path, string file)
         {
             string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pages", file), Encoding.UTF8);
-            return Raw(path, Encoding.UTF8.GetBytes(text.Replace("http://127.0.0.1:8000", Root)), "text/html; charset=utf-8");
+            return Raw(path, Encoding.UTF8.GetBytes(text.Replace("127.0.0.1:8000", Root.Substring(7))), "text/html; charset=utf-8");
         }
 
         public string Raw(string path, byte[] body, string contentType)
