@@ -122,28 +122,45 @@ namespace tests
         }
     }
 
-    /// <summary>Runs window code on a thread of its own and reaches the windows' private parts.</summary>
+    /// <summary>
+    /// Runs window code on the one window thread all tests share (Mono's WinForms
+    /// synchronization context belongs to the first thread that uses it), and reaches the
+    /// windows' private parts.
+    /// </summary>
     public static class Ui
     {
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread t = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (Action a in work.GetConsumingEnumerable()) { a(); }
+            }) { IsBackground = true };
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+        }
+
         public static void Run(Action action)
         {
             Exception error = null;
-            Thread t = new Thread(() =>
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
             {
-                try
+                work.Add(() =>
                 {
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                    action();
-                }
-                catch (Exception e) { error = e; }
-                finally
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) { f.Dispose(); }
-                }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
+                    try { action(); }
+                    catch (Exception e) { error = e; }
+                    finally
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) { f.Dispose(); }
+                        foreach (System.Windows.Forms.Timer t in answers) { t.Dispose(); }
+                        answers.Clear();
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
             if (error != null) { throw new Exception("window thread: " + error.Message, error); }
         }
 
@@ -179,6 +196,8 @@ namespace tests
         /// While the window runs, answers its dialogs the way a user would: message boxes are
         /// dismissed and each other dialog is handed to the answer given.
         /// </summary>
+        private static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
+
         public static System.Windows.Forms.Timer Answer(Action<Form> dialog)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -191,6 +210,7 @@ namespace tests
                 }
             };
             timer.Start();
+            answers.Add(timer);
             return timer;
         }
     }
