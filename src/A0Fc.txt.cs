@@ -1850,6 +1850,63 @@ class A0Fc
         #region "文件保存名字"
 
         /// <summary>
+        /// The text between start and end (see tiqu); "" when the page has no start marker, so a
+        /// missing block gives no pictures rather than every picture of the page.
+        /// </summary>
+        public string tiqu_block(string shtml, string start, string end)
+        {
+            return shtml.IndexOf(start) < 0 ? "" : tiqu(shtml, start, end);
+        }
+
+        /// <summary>
+        /// The common end of a parser's nr: lists the pictures of the option (A), gallery (B) and
+        /// description (C) blocks into pub.fie_ddr and pub.fie_name, line by line paired, in the
+        /// item folder of url under root (named after the page's title); writes @title.txt with
+        /// title, and miaoshu.html when writeMiaoshu
+        /// allows it and there are description pictures. False when no picture address is found.
+        /// </summary>
+        public bool nr_lists(string shtml, string url, string root, string title, string A_html, string B_html, string C_html, bool writeMiaoshu)
+        {
+            string l = Environment.NewLine;
+            pub.fie_ddr = null;
+            pub.fie_name = null;
+            A0daohang daohang = new A0daohang();
+            string url3 = url + "&lk={ml}";
+            if (url.IndexOf("&ttii={ti}") < 0)
+            {
+                url3 = url + "?&lk={ml}&ttii={ti}" + daohang.http_title(shtml, url + "&lk={ml}") + "&end=0";
+            }
+            pub.path_df = daohang.load_path(root, url3);
+            string A_jpg = Fuc.qu_tou_wei(jpg_to_url(A_html, url), l);
+            string A_filename = Save_filename(A_jpg, "A" + usr.half_filename("产品") + "_");
+            string B_jpg = Fuc.qu_tou_wei(jpg_to_url(B_html, url), l);
+            string B_filename = Save_filename(B_jpg, "B" + usr.half_filename("展示") + "_");
+            string C_jpg = Fuc.qu_tou_wei(jpg_to_url(C_html, url), l);
+            string C_filename = Save_filename(C_jpg, "C" + usr.half_filename("描述"));
+            // A group that is switched off loses its addresses and its names, so both lists stay paired.
+            if (usr.pic_bool("A") == false) { A_jpg = ""; A_filename = ""; }
+            if (usr.pic_bool("B") == false) { B_jpg = ""; B_filename = ""; }
+            if (usr.pic_bool("C") == false) { C_jpg = ""; C_filename = ""; }
+            string total_ddr = Fuc.qu_tou_wei(A_jpg + l + B_jpg + l + C_jpg, l);
+            string total_name = Fuc.qu_tou_wei(A_filename + l + B_filename + l + C_filename, l);
+            try
+            {
+                pub.fie_ddr = Regex.Split(total_ddr, l, RegexOptions.IgnoreCase);
+                pub.fie_name = Regex.Split(total_name, l, RegexOptions.IgnoreCase);
+                if (writeMiaoshu & usr.pic_bool("C") & C_jpg.Length > 20 & Fuc.FUC_yanshi_ing() == false)
+                {
+                    System.IO.File.WriteAllText(pub.path_df + "miaoshu.html", tihuan(C_html + "{t}" + C_jpg + "{t}" + C_filename, pub.path_df), Encoding.GetEncoding("utf-8"));
+                }
+                System.IO.File.WriteAllText(pub.path_df + "@title.txt", "Title：" + title + l + "Link：" + tiqu(url, "", "{gt}{tld}&#"), Encoding.GetEncoding("utf-8"));
+            }
+            catch
+            {
+                return false;
+            }
+            return ("(1" + total_ddr).IndexOf("http") > 0;
+        }
+
+        /// <summary>
         /// Cuts each line at {ok123} and trims blank lines and the line breaks at both edges.
         /// </summary>
         public string JPG_Save_filename(string ailibaba_html)

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace allanor
@@ -58,7 +56,7 @@ namespace allanor
 
         public string http_price(string chtext, string s_url)
         {
-            string jg = block(chtext, "\"price\":\"", "\"");
+            string jg = new A0Fc().tiqu_block(chtext, "\"price\":\"", "\"");
             return jg.Length > 30 ? "" : jg;
         }
 
@@ -79,51 +77,9 @@ namespace allanor
         public bool nr(string shtml, string url, string sttype)
         {
             A0Fc fc = new A0Fc();
-            string l = Environment.NewLine;
-            pub.fie_ddr = null;
-            pub.fie_name = null;
-            A0daohang daohang = new A0daohang();
-            string title = daohang.http_title(shtml, url + "&lk={ml}");
-            string url3 = url + "&lk={ml}";
-            if (url.IndexOf("&ttii={ti}") < 0)
-            {
-                url3 = url + "?&lk={ml}&ttii={ti}" + title + "&end=0";
-            }
-            pub.path_df = daohang.load_path(loadfile.tulaodiset("0", "", ""), url3);
-            string A_jpg = Fuc.qu_tou_wei(fc.jpg_to_url(block(shtml, "\"skuImages\":[", "]"), url), l);
-            string A_filename = fc.Save_filename(A_jpg, "A" + usr.half_filename("产品") + "_");
-            string B_jpg = Fuc.qu_tou_wei(fc.jpg_to_url(block(shtml, "\"imageList\":[", "]"), url), l);
-            string B_filename = fc.Save_filename(B_jpg, "B" + usr.half_filename("展示") + "_");
-            string miaoshu_html = block(shtml, "id=\"description\"", "id=\"reviews\"");
-            string C_jpg = Fuc.qu_tou_wei(fc.jpg_to_url(miaoshu_html, url), l);
-            string C_filename = fc.Save_filename(C_jpg, "C" + usr.half_filename("描述"));
-            // A group that is switched off loses its addresses and its names, so both lists stay paired.
-            if (usr.pic_bool("A") == false) { A_jpg = ""; A_filename = ""; }
-            if (usr.pic_bool("B") == false) { B_jpg = ""; B_filename = ""; }
-            if (usr.pic_bool("C") == false) { C_jpg = ""; C_filename = ""; }
-            string total_ddr = Fuc.qu_tou_wei(A_jpg + l + B_jpg + l + C_jpg, l);
-            string total_name = Fuc.qu_tou_wei(A_filename + l + B_filename + l + C_filename, l);
-            try
-            {
-                pub.fie_ddr = Regex.Split(total_ddr, l, RegexOptions.IgnoreCase);
-                pub.fie_name = Regex.Split(total_name, l, RegexOptions.IgnoreCase);
-                if (usr.pic_bool("C") & C_jpg.Length > 20 & Fuc.FUC_yanshi_ing() == false)
-                {
-                    File.WriteAllText(pub.path_df + "miaoshu.html", fc.tihuan(miaoshu_html + "{t}" + C_jpg + "{t}" + C_filename, pub.path_df), Encoding.GetEncoding("utf-8"));
-                }
-                File.WriteAllText(pub.path_df + "@title.txt", "Title：" + http_title(shtml) + l + "Link：" + fc.tiqu(url, "", "{gt}{tld}&#"), Encoding.GetEncoding("utf-8"));
-            }
-            catch
-            {
-                return false;
-            }
-            return ("(1" + total_ddr).IndexOf("http") > 0;
-        }
-
-        /// <summary>The text between start and end; "" when the page has no start marker.</summary>
-        private string block(string shtml, string start, string end)
-        {
-            return shtml.IndexOf(start) < 0 ? "" : new A0Fc().tiqu(shtml, start, end);
+            return fc.nr_lists(shtml, url, loadfile.tulaodiset("0", "", ""), http_title(shtml),
+                fc.tiqu_block(shtml, "\"skuImages\":[", "]"), fc.tiqu_block(shtml, "\"imageList\":[", "]"),
+                fc.tiqu_block(shtml, "id=\"description\"", "id=\"reviews\""), true);
         }
     }
 }
