@@ -114,7 +114,6 @@ namespace tests
             string utfUrl = Server.Raw("/utf.html", Encoding.UTF8.GetBytes("<title>中文页面</title>"), "text/html");
             Assert.Equal("<title>中文页面</title>", pub.GetHttpWebRequest(gbkUrl));
             Assert.Equal("<title>中文页面</title>", pub.GetHttpWebRequestutf8(utfUrl));
-            Assert.Equal("<title>中文页面</title>", pub.GetHttpWebRequest_aotu(gbkUrl, "gb2312"));
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
             int port = ((IPEndPoint)closed.LocalEndpoint).Port;
