@@ -3,7 +3,6 @@ namespace allanor
     using System;
     using System.IO;
     using System.Text;
-    using System.Windows.Forms;
 
     /// <summary>
     /// Folders the program saves into. "0" is the save root, "8lineread" the page cache and
