@@ -47,11 +47,7 @@ namespace allanor
 
         public string http_title(string chtext)
         {
-            A0Fc fc = new A0Fc();
-            string st = fc.tiqu(chtext, "", "{miaoshu_html}");
-            st = fc.tiqu(st, "", "</title>");
-            st = fc.tiqu(st, "<title>", "");
-            return fc.passjava(st).Trim();
+            return new A0Fc().passjava(loadhtml.http_title(chtext)).Trim();
         }
 
         public string http_price(string chtext, string s_url)

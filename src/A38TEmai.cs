@@ -53,8 +53,7 @@ namespace allanor
             string biaoti = A1.tiqu_block(chtext, "\"name\":\"", "\"");
             if (biaoti.Length > 150 | biaoti.Length < 6)
             {
-                biaoti = A1.tiqu(A1.tiqu(chtext, "", "{miaoshu_html}"), "", "</title>");
-                biaoti = A1.tiqu(biaoti, "<title>", "");
+                biaoti = loadhtml.http_title(chtext);
             }
             return Fuc.long150(biaoti);
         }

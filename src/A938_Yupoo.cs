@@ -48,11 +48,7 @@ namespace allanor
         public string http_title(string chtext)
         {
             A0Fc fc = new A0Fc();
-            string st = fc.tiqu(chtext, "", "{miaoshu_html}");
-            st = fc.tiqu(st, "", "</title>");
-            st = fc.tiqu(st, "<title>", "");
-            st = fc.tiqu(st, "", "|");
-            return fc.passjava(st).Trim();
+            return fc.passjava(fc.tiqu(loadhtml.http_title(chtext), "", "|")).Trim();
         }
 
         /// <summary>The digits after "/albums/"; "" when there are none.</summary>
