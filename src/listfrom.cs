@@ -141,7 +141,7 @@ namespace allanor
             httpstr = httpstr.Replace("<link href=\"http", "{s}{this_link}");
 
             httpstr = httpstr.Replace("<a href=\"//", "<a href=\"" + http_tmb + "://");
-            httpstr = httpstr.Replace("<a href=\"/", "<a href=\"" + cjxx);
+            httpstr = httpstr.Replace("<a href=\"/", "<a href=\"" + cjxx + "/");
             httpstr = httpstr.Replace("<a href=\"http", "{s}{tld_tppt_htp}");
 
             httpstr = httpstr.Replace("href=\"//", http_tmb + "://");
@@ -772,7 +772,7 @@ namespace allanor
             httpstr = httpstr.Replace("<link href=\"http", "{s}{this_link}");
 
             httpstr = httpstr.Replace("<a href=\"//", "<a href=\"" + http_tmb + "://");
-            httpstr = httpstr.Replace("<a href=\"/", "<a href=\"" + cjxx);
+            httpstr = httpstr.Replace("<a href=\"/", "<a href=\"" + cjxx + "/");
             httpstr = httpstr.Replace("<a href=\"http", "{s}{tld_tppt_htp}");
 
             httpstr = httpstr.Replace("href=\"//", http_tmb + "://");

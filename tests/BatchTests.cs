@@ -80,7 +80,7 @@ namespace tests
                 Ui.Get<Button>(main, "button26").PerformClick();
                 batch = Ui.Get<TextBox>(main, "textBox2").Text;
             });
-            Assert.Equal(new[] { Server.Root + "/item.jd.com/100012043978.html", Server.Root + "/www.amazon.com/dp/b0test1234?th=1" },
+            Assert.Equal(new[] { Server.Root + "/item.jd.com/100012043978.html", Server.Root + "/www.amazon.com/dp/b0test1234?th=1", Server.Root + "/item.jd.com/100077770001.html" },
                 batch.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
         }
 
@@ -98,7 +98,7 @@ namespace tests
                 Assert.True(Ui.Until(() => Ui.Get<int>(main, "zairu") == 1 && Ui.Get<string>(main, "chr_url") == shop, 15000));
                 Ui.Get<Button>(main, "button16").PerformClick();
                 Assert.Equal(1, Ui.Get<TabControl>(main, "tabControl1").SelectedIndex);
-                Assert.Equal(Server.Root + "/item.jd.com/100012043978.html" + Environment.NewLine + Server.Root + "/www.amazon.com/dp/B0TEST1234?th=1",
+                Assert.Equal(Server.Root + "/item.jd.com/100012043978.html" + Environment.NewLine + Server.Root + "/www.amazon.com/dp/B0TEST1234?th=1" + Environment.NewLine + Server.Root + "/item.jd.com/100077770001.html",
                     Ui.Get<TextBox>(main, "textBoxsupport").Text);
             });
         }
