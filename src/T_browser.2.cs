@@ -1074,12 +1074,10 @@ namespace allanor
                                 }
                                 button2.Enabled = true;
                                 button2.BackColor = Color.Red;
-                                string decc_str = richTextBox1Text;
-                                string title = hd.http_title(decc_str, textBox1.Text);
                                 // button3 opens the download folder, so it is enabled only when
                                 // the folder computed from the link and the page title already
                                 // exists.
-                                if (!Directory.Exists(hd.load_path(loadfile.lansalorset("0", "", ""), textBox1.Text + "?&lk={ml}&ttii={ti}" + title + "&end=0&lk={ml}&{buzhuanjian}")))
+                                if (!Directory.Exists(page_path()))
                                 {
                                     button3.Enabled = false;
                                 }

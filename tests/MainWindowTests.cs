@@ -119,7 +119,7 @@ namespace tests
         {
             SignInMember();
             string url = Server.Page("/www.amazon.com/dp/B0TEST1234?th=1", "amazon.html");
-            string named = null, shown = null;
+            string named = null, shown = null, later = null;
             Ui.Run(() =>
             {
                 Ui.Answer(f => f.Close());
@@ -129,10 +129,22 @@ namespace tests
                 Ui.Get<Button>(main, "button3").PerformClick();
                 shown = Ui.Get<Label>(main, "label2").Text;
             });
+            // A new start has captured nothing yet; the item's folder is still found from the page.
+            pub.path_df = "";
+            Ui.Run(() =>
+            {
+                Ui.Answer(f => f.Close());
+                T_browser main = Open(url);
+                Assert.True(Ui.Until(() => Ui.Get<Button>(main, "button3").Enabled, 15000), "查看目录 stays disabled");
+                Ui.Get<Button>(main, "button3").PerformClick();
+                later = Ui.Get<Label>(main, "label2").Text;
+                Assert.Equal("", Ui.Call(main, "opencs", "取路径"));
+            });
             string folder = Directory.GetDirectories(SaveRoot).Single();
             Assert.Equal(new[] { "B展示001.jpg", "B展示002.jpg", "ShowDetail[备注打开自动加载在线图片较慢].html" }, ItemFiles(folder));
             Assert.Equal(folder + "/", named.Replace('\\', '/'));
             Assert.Contains(named, shown);
+            Assert.Contains(named, later);
         }
     }
 }
