@@ -5,6 +5,16 @@ namespace allanor
 
     public partial class T_browser
     {
+        /// <summary>Disposing the window also disposes its timers, so they stop ticking.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// The address bar and its buttons on top, the browser and link tabs in the middle, the
         /// batch panel on the right and the status lines at the bottom. The Chromium control is

@@ -68,7 +68,7 @@ namespace tests
             {
                 Ui.Answer(f =>
                 {
-                    if (!(f is listfrom)) { return; }
+                    if (!(f is listfrom)) { f.Close(); return; }
                     Ui.Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
                     Ui.Get<TextBox>(f, "textBox1").Text = shop;
                     Ui.Get<Button>(f, "button4").PerformClick();
