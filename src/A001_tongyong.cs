@@ -427,9 +427,9 @@ namespace allanor
 
             // Sections switched off are emptied here, after their file names were already
             // computed.
-            if (usr.pic_bool("A") == false) A_picture_url = "";
-            if (usr.pic_bool("B") == false) B_picture_url = "";
-            if (usr.pic_bool("C") == false) C_picture_url = "";
+            if (usr.pic_bool("A") == false) { A_picture_url = ""; A_filename = ""; }
+            if (usr.pic_bool("B") == false) { B_picture_url = ""; B_picture_url_gif = ""; }
+            if (usr.pic_bool("C") == false) { C_picture_url = ""; C_filename = ""; }
 
 
 
