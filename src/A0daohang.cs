@@ -210,7 +210,7 @@ namespace allanor
 			string text5 = "";
 			if (File.Exists(text3 + "\\loadfileset.ini"))
 			{
-				text5 = File.ReadAllText(text3 + "\\loadfileset.ini", System.Text.Encoding.GetEncoding("GB2312"));
+				text5 = File.ReadAllText(text3 + "\\loadfileset.ini", System.Text.Encoding.GetEncoding("utf-8"));
 			}
 			string text6 = "";
 			if (text.IndexOf("&ttii={ti}") > 0)
@@ -243,10 +243,10 @@ namespace allanor
 					text6 += base_item_id(text);
 				}
 				text4 = text6;
-				text5 = "{s}" + text2 + "{st}" + text6 + "{s}";
+				text5 = text5 + "{s}" + text2 + "{st}" + text6 + "{s}";
 				text5 = text5 + Environment.NewLine + text8;
-				// Here the whole file is rewritten with only the new entry, so it is read as
-				// GB2312 but written as UTF-8.
+				// Here the new entry is added to the existing entries, and the file is read
+				// and written as UTF-8.
 				File.WriteAllText(text3 + "\\loadfileset.ini", text5, System.Text.Encoding.GetEncoding("utf-8"));
 			}
 			// Slashes cannot appear in a folder name, so they become "^".
