@@ -444,14 +444,17 @@ namespace allanor
                     }else{
                         divinner = divinner.Replace(divinner1, "");
                     }                
-                    divinner1 = divinner.Substring(0, divinner.IndexOf(byz02));
-                    if (divinner1.IndexOf("td class=\"bucket\">") > 0 || divinner1.IndexOf("<div class=\"aplus\">") > 0)
+                    if (divinner.IndexOf(byz02) > 0)
                     {
-                        divinner = divinner1;
-                    }
-                    else
-                    {
-                        divinner = divinner.Replace(divinner1, "");
+                        divinner1 = divinner.Substring(0, divinner.IndexOf(byz02));
+                        if (divinner1.IndexOf("td class=\"bucket\">") > 0 || divinner1.IndexOf("<div class=\"aplus\">") > 0)
+                        {
+                            divinner = divinner1;
+                        }
+                        else
+                        {
+                            divinner = divinner.Replace(divinner1, "");
+                        }
                     }
                 }
                 //===============
