@@ -244,7 +244,7 @@ namespace allanor
                 // Removes the last 4 characters (the extension). The star padding keeps Substring
                 // from throwing on short input. For example, "abc123.jpg" (10 characters) becomes
                 // "abc123".
-                Akt[ik] = ("*******" + Akt[ik]).Substring(0, (Akt[ik].Length) - 4).Replace("*", "");
+                Akt[ik] = ("*******" + Akt[ik]).Substring(0, (Akt[ik].Length + 7) - 4).Replace("*", "");
                 AKBz_tpt[ik] = "";
                 AKBz_Flmc[ik] = "";
                 Akl[ik] = tiqu(Akl[ik], "", "{ok123}{ok123}");
