@@ -581,9 +581,8 @@ namespace allanor
 
 
 
-            // null != mm is always true, so both fallbacks run whenever their markers exist. The
-            // later markers override the earlier ones, and the last one found wins.
-            if (null != mm || ((mm + "1").Length > 100 || (mm + "1").Length < 4))
+            // Each fallback runs only when no usable id has been found yet.
+            if (null == mm || ((mm + "1").Length > 100 || (mm + "1").Length < 4))
             {
                 if (strHTML.IndexOf("category=item%5f") > 0) //category=item5f
                 {
@@ -591,7 +590,7 @@ namespace allanor
                 }
 
             }
-            if (null != mm || ((mm + "1").Length > 100 || (mm + "1").Length < 4))
+            if (null == mm || ((mm + "1").Length > 100 || (mm + "1").Length < 4))
             {
 
                 if (strHTML.IndexOf("\"categoryId\":\"") > 0) //category=3239521
@@ -1311,21 +1310,24 @@ namespace allanor
 
 
 
-            // Image sets switched off in settings are cleared after their names are built. The
-            // name lists still include them.
+            // Image sets switched off in settings are cleared after their names are built, and
+            // their name lists are cleared with them.
             if (!usr.pic_bool("A"))
             {
                 A_jpg = "";
+                A_savename = "";
             }
 
             if (!usr.pic_bool("B"))
             {
                 B_jpg = "";
+                B_savename = "";
             }
 
             if (!usr.pic_bool("C"))
             {
                 CC_jpg_needwrite2 = "";
+                CC_savename = "";
             }
 
 
