@@ -209,9 +209,8 @@ namespace allanor
     
         /// <summary>
         /// Returns one background-image link per &lt;li&gt; with data-value. An item without a jpg
-        /// background contributes ";" plus the separator, giving ";;". The padding keeps positions
-        /// aligned with get_data_value, but it also means an entry here can be ";" rather than
-        /// empty.
+        /// background contributes an empty entry plus the separator. This keeps positions
+        /// aligned with get_data_value.
         /// </summary>
         public string get_data_value_imglink(string str)
         {
@@ -229,7 +228,7 @@ namespace allanor
                 {
                     if (newvalues[j].IndexOf("data-value=\"") > 0)
                     {
-                        string key1 = ";";
+                        string key1 = "";
                         if(newvalues[j].IndexOf("background:url(") > 0 && newvalues[j].IndexOf("jpg") > 0)
                         {
                             key1 = tiqu(newvalues[j], "data-value{tld}background: url(\"{tld}background:url(\"{tld}background:url(", "\"{tld})");
@@ -256,7 +255,7 @@ namespace allanor
         /// <summary>
         /// Gives save names for the same items as get_data_value_imglink, in the same positions.
         /// Only items that have an image consume a sequence number, a 4-digit zero-padded counter
-        /// starting at 0001. Items without an image get ";" just like the link list.
+        /// starting at 0001. Items without an image get an empty entry just like the link list.
         /// </summary>
         public string get_data_value_filename(string str)
         {
@@ -273,7 +272,7 @@ namespace allanor
                 {
                     if (newvalues[j].IndexOf("data-value=\"") > 0)
                     {
-                        string key1 = ";";
+                        string key1 = "";
                         if (newvalues[j].IndexOf("background:url(") > 0 && newvalues[j].IndexOf("jpg") > 0)
                         {
                             string xuhao = "0000" + returnsum.ToString() ;
@@ -599,10 +598,10 @@ namespace allanor
         {
             string biaoti = "";
             A0Fc p = new A0Fc();
-            shtml = shtml.Replace("\"imgVedioUrl\":\"//", "{sptxinhaho},\"valFlashUrl\":\"http:");
-            shtml = shtml.Replace("\"imgVedioUrl\":\"htt", "{sptxinhaho},\"valFlashUrl\":\"htt");
+            shtml = shtml.Replace("\"imgVedioUrl\":\"//", ",\"valFlashUrl\":\"http:");
+            shtml = shtml.Replace("\"imgVedioUrl\":\"htt", ",\"valFlashUrl\":\"htt");
 
-            shtml = shtml.Replace(",\"valFlashUrl\":\"https:", "{sptxinhaho},\"valFlashUrl\":\"http:");
+            shtml = shtml.Replace(",\"valFlashUrl\":\"https:", ",\"valFlashUrl\":\"http:");
             shtml = shtml.Replace(",\"valFlashUrl\":\"http:", "{sptxinhaho},\"valFlashUrl\":\"http:");
             shtml = shtml.Replace(",\"valFlashUrl\":\"//", "{sptxinhaho},\"valFlashUrl\":\"http://");
             if (shtml.IndexOf("\"valFlashUrl\":\"http:")>0)
@@ -618,7 +617,10 @@ namespace allanor
 
                 biaoti = biaoti.Replace(Environment.NewLine + Environment.NewLine, Environment.NewLine);
 
-                swte(biaoti, "splink");
+                if (System.Diagnostics.Debugger.IsAttached && Directory.Exists("d:\\123\\"))
+                {
+                    swte(biaoti, "splink");
+                }
 
             }
             else
@@ -835,12 +837,14 @@ namespace allanor
             if (!(usr.pic_bool("A")))
             {
                 A_zhutu_jpg = "";
+                A_zhutu_jpg1 = "";
 
             }
             
             if (!(usr.pic_bool("B")))
             {
                 B_zhanshi_jpg = "";
+                B_zhanshi_jpg1 = "";
 
             }
 
@@ -871,13 +875,9 @@ namespace allanor
                     File.WriteAllText(pub.path_df + "A产品图片说明.txt", A_zhutu_texr, Encoding.GetEncoding("gbk"));
                 }
                 
-                if (usr.pic_bool("C"))
-                {
-                    pub.fie_ddr = Regex.Split(hh, Environment.NewLine, RegexOptions.IgnoreCase);
-                    pub.fie_name = Regex.Split(name, Environment.NewLine, RegexOptions.IgnoreCase);
-                }
-                // Throws when pub.fie_ddr is still null, which happens when "C" is off. The catch
-                // then returns false.
+                pub.fie_ddr = Regex.Split(hh, Environment.NewLine, RegexOptions.IgnoreCase);
+                pub.fie_name = Regex.Split(name, Environment.NewLine, RegexOptions.IgnoreCase);
+                // An empty link list gives false.
                 if (pub.fie_ddr.Length < 1)
                 {
                     bool_a = false;
