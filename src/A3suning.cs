@@ -149,9 +149,13 @@ namespace allanor
             int x_lengt = chtext.Length;
 
             int  hou_stt = x_lengt - Axuhao;
-            if (Axuhao > 14)
+            if (Axuhao > 15)
             {
                 chtext = chtext.Substring(Axuhao, hou_stt);
+            }
+            else
+            {
+                return null;
             }
             Axuhao = 0;
             x_lengt = chtext.IndexOf("\"");
@@ -448,7 +452,7 @@ namespace allanor
                 qwe = tiqu(s2[Iss], "data-id{tld} title=\"", "\"{tld}'{tld} ");
                 if (qwe == "" || qwe == null)
                 {
-                    qwe = SkuId;
+                    qwe = SkuId ?? "";
                 }
                 if (qwe.Length > 10000)
                 {
@@ -512,6 +516,10 @@ namespace allanor
                 // itemhj returns [SKU ids, variant names], both comma-separated. If parsing
                 // throws, the page's own id is used for both, so the loop below still runs once.
                 spSKUID = itemhj(shtml, get_itemid(url));
+                if (spSKUID == null)
+                {
+                    throw new InvalidOperationException();
+                }
             }
             catch
             {
@@ -1431,16 +1439,16 @@ namespace allanor
                 }
             }
 
-            ZName = (ZName + Environment.NewLine).Replace("?", "");
-            ZName = (ZName + Environment.NewLine).Replace(":", "");
-            ZName = (ZName + Environment.NewLine).Replace(">", "");
-            ZName = (ZName + Environment.NewLine).Replace("|", "");
-            ZName = (ZName + Environment.NewLine).Replace("<", "");
-            ZName = (ZName + Environment.NewLine).Replace("\"", "");
-            ZName = (ZName + Environment.NewLine).Replace("\\", "");
-            ZName = (ZName + Environment.NewLine).Replace("/", "");
-            ZName = (ZName + Environment.NewLine).Replace("*", "");
-            ZName = (ZName + Environment.NewLine).Replace(":", "");
+            ZName = ZName.Replace("?", "");
+            ZName = ZName.Replace(":", "");
+            ZName = ZName.Replace(">", "");
+            ZName = ZName.Replace("|", "");
+            ZName = ZName.Replace("<", "");
+            ZName = ZName.Replace("\"", "");
+            ZName = ZName.Replace("\\", "");
+            ZName = ZName.Replace("/", "");
+            ZName = ZName.Replace("*", "");
+            ZName = ZName.Replace(":", "");
 
 
 
