@@ -153,7 +153,7 @@ namespace allanor
             int Alength = chtext.Length;
             int wzjieshuA = Alength - wzkaishiA;
 
-            if (wzkaishiA > 14)
+            if (wzkaishiA > 15)
             {
                 chtext = chtext.Substring(wzkaishiA, wzjieshuA);
 
@@ -452,8 +452,8 @@ namespace allanor
             }
             else
             {
-                // When no colour block is found, the method returns null. nr indexes the result
-                // directly, so callers depend on this block being present.
+                // When no colour block is found, the method returns null. nr checks for this and
+                // returns false.
                 return reList;
             }
 
@@ -542,6 +542,10 @@ namespace allanor
             A0daohang yunz = new A0daohang();
 
             string[] spColorSize = itemhj(shtml, get_itemid(url));
+            if (spColorSize == null)
+            {
+                return false;
+            }
 
 
             string qwwz = yunz.http_title(shtml, url + "&lk={ml}");//商品名称
@@ -629,7 +633,10 @@ namespace allanor
                     xhtx1 = jpg_to_url(xcsx1, "", "");
                     // The "?ok=" tail carries the colour into Save_filename, which turns it into
                     // part of the file name.
-                    xhtx1 = xhtx1.Replace(".jpg", ".jpg?ok=" + cslong.long150(s_no));
+                    if (xhtx1 != null)
+                    {
+                        xhtx1 = xhtx1.Replace(".jpg", ".jpg?ok=" + cslong.long150(s_no));
+                    }
                 }
 
 
@@ -658,7 +665,10 @@ namespace allanor
                     zstu = tiqu(zstu, "<div class=\"proImg_border\">{tld}<div class=\"proImg\">", "<!-- middle img list end -->{tld}<!-- btm end -->");
                     zstu = zstu.Replace("\"jfs/", "\"http://img11.360buyimg.com/n1/s800x800_jfs/");
                     xdtp = jpg_to_url(zstu, "", "");
-                    xdtp = xdtp.Replace(".jpg", ".jpg?ok=" + cslong.long150(s_no));
+                    if (xdtp != null)
+                    {
+                        xdtp = xdtp.Replace(".jpg", ".jpg?ok=" + cslong.long150(s_no));
+                    }
                 }
 
 
@@ -727,15 +737,18 @@ namespace allanor
             if (!usr.pic_bool("A"))
             {
                 stext = "";
+                wzstext = "";
             }
             if (!usr.pic_bool("B"))
             {
                 stext1 = "";
+                wzstext1 = "";
 
             }
             if (!usr.pic_bool("C"))
             {
                 stext2 = "";
+                wzstext2 = "";
             }
 
 
