@@ -126,7 +126,7 @@ namespace allanor
             int ttst = chtext.IndexOf("\"productPrice\":\"") + 16;
             int sbt = chtext.Length;
             int yyt = sbt - ttst;
-            if (ttst > 14) { chtext = chtext.Substring(ttst, yyt); }
+            if (ttst > 15) { chtext = chtext.Substring(ttst, yyt); }
             ttst = 0;
             sbt = chtext.IndexOf("\"");
             if (sbt - ttst > 1 && sbt - ttst < 50) { return chtext.Substring(ttst, sbt); }
@@ -395,6 +395,7 @@ namespace allanor
             {
                 Sp = itemhj(shtml, get_itemid(url));
             }
+            if (Sp == null) { return false; }
             string[] spSkuId = System.Text.RegularExpressions.Regex.Split(Sp[0], ",", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             // With a single sku, the colour list is blanked so that file names carry no colour.
             if (spSkuId.Length == 1) { Sp[1] = ""; }
