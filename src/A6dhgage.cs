@@ -70,7 +70,7 @@ namespace allanor
             if (prce.Length > 60)
             {
                 prce = "";
-                prce = tiqu(chtext, "totalValue: \"{tld}", "\"{tld}");
+                prce = chtext.IndexOf("totalValue: \"") >= 0 ? tiqu(chtext, "totalValue: \"{tld}", "\"{tld}") : "";
                 if (prce.Length > 60)
                 {
                     prce = "";
@@ -227,8 +227,8 @@ namespace allanor
             pub.path_df = fc.load_path(loadfile.tulaodiset("0", "", ""), s_tit_html);
             string A_htmla = A_zhutu(shtml, url);
             string A_html = jpg_to_url(A_htmla);
-            // File names are built here, before the pic_bool checks below blank out the URL
-            // groups, so each name list still covers every group.
+            // File names are built here, and the pic_bool checks below blank out the URLs and
+            // names of a disabled group together, so the two lists stay aligned.
             string A_save = Save_filename(A_html, ("A" + usr.half_filename("产品")));
             string B_htmla = B_zhanshi(shtml, url);
             string B_html = jpg_to_url(B_htmla);
@@ -241,14 +241,17 @@ namespace allanor
             if (!usr.pic_bool("A"))
             {
                 A_html = "";
+                A_save = "";
             }
             if (!usr.pic_bool("B"))
             {
                 B_html = "";
+                B_save = "";
             }
             if (!usr.pic_bool("C"))
             {
                 C_html = "";
+                C_save = "";
             }
             string Data_ddr_mUll = A_html + Environment.NewLine + B_html + Environment.NewLine + C_html;
             string Data_name_mUll = A_save + Environment.NewLine + B_save + Environment.NewLine + C_save;
