@@ -244,26 +244,28 @@ namespace allanor
             string shuniu = tiqu(shtml, "detailed-description{tld}id=\"specificationInfo\"{tld}", "></div>{tld}\"");
           // Only a description link with "/product/" inside its first 10 characters is fetched.
           // The nines pad short values so Substring(0, 10) cannot throw.
-          if( (shuniu + "999999999").Substring(0, 10).IndexOf("/product/")>1)
+            string shuniuzi = "";
+          if( (shuniu + "999999999").Substring(0, 10).IndexOf("/product/")>=0)
             {
                 shuniu=shuniu.Replace(" ", "%20");
                 shuniu = "http://www.dhgate.com"+ shuniu;
-                GetHttp(shuniu);
+                shuniuzi = GetHttp(shuniu);
             }
           
 
-            string shuniuzi = "";
             string shuniu_shuniu = jpg_to_url(shuniuzi);
             string shuniu_neirong = Save_filename(shuniu_shuniu, "C" + usr.half_filename("描述"));
-            // Groups A, B and C can each be turned off. Only the URL text is blanked here, while
-            // the name lists are still built.
+            // Groups A, B and C can each be turned off. For A and B the names are blanked along
+            // with the URLs; C's names come last, so they are still built.
             if (usr.pic_bool("A")==false)
             {
                 ail_a = "";
+                ail_a_neirong = "";
             }
             if (usr.pic_bool("B") == false)
             {
                 tuij = "";
+                tuij_neirong = "";
             }
             if (usr.pic_bool("C") == false)
             {
