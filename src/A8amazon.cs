@@ -275,24 +275,28 @@ namespace allanor
             string Sstrnr = jpg_to_url(strms);
             string Sfile_name = Save_filename(Sstrnr, "C" + usr.half_filename("描述"));
 
-            // Turning a type off empties its addresses, but its names are still joined. The two
-            // arrays can then differ in length.
+            // Turning a type off empties both its addresses and its names, so the two arrays stay
+            // aligned.
             if (!usr.pic_bool("A"))
             {
                 Afile_dizhi = "";
+                Afile_name = "";
             }
             if (!usr.pic_bool("B"))
             {
                 Bstrnr = "";
+                Bfile_name = "";
             }
             if (!usr.pic_bool("C"))
             {
                 Sstrnr = "";
+                Sfile_name = "";
             }
             // The C addresses are cleared if either "C" or "S" is switched off.
             if (!usr.pic_bool("S"))
             {
                 Sstrnr = "";
+                Sfile_name = "";
             }
             
 
