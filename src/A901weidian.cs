@@ -261,20 +261,23 @@ namespace allanor
             }
             string img_q2 = jpg_to_url(z2);
             string save_s2 = Save_filename(img_q2, "C" + usr.half_filename("描述"));//产品描述图片名
-            // Groups switched off by the user lose their URLs but keep their names. The trimming
-            // below then removes the empty group lines from ee but not from ff. Any later pairing
-            // of fie_ddr with fie_name depends on this.
+            // Groups switched off by the user lose both their URLs and their names. The trimming
+            // below then treats ee and ff alike. Any later pairing of fie_ddr with fie_name
+            // depends on this.
             if (usr.pic_bool("A") == false)//产品名
             {
                 img_q = "";
+                save_name = "";
             }
             if (usr.pic_bool("B") == false)//展示图片
             {
                 img_z1 = "";
+                save_z1 = "";
             }
             if (usr.pic_bool("C") == false)//描述图片
             {
                 img_q2 = "";
+                save_s2 = "";
             }
             string ee = img_q + System.Environment.NewLine + img_z1 + System.Environment.NewLine + img_q2;
             string ff = save_name + System.Environment.NewLine + save_z1 + System.Environment.NewLine + save_s2;
@@ -529,14 +532,17 @@ namespace allanor
                         {
                             piaz = piaz.Replace(dw111, "");
                         }
-                        dw111 = piaz.Substring(0, piaz.IndexOf(yz11));
-                        if (dw111.IndexOf("td class=\"bucket\">") > 0 || dw111.IndexOf("<div class=\"aplus\">") > 0)
+                        if (piaz.IndexOf(yz11) > 0)
                         {
-                            piaz = dw111;
-                        }
-                        else
-                        {
-                            piaz = piaz.Replace(dw111, "");
+                            dw111 = piaz.Substring(0, piaz.IndexOf(yz11));
+                            if (dw111.IndexOf("td class=\"bucket\">") > 0 || dw111.IndexOf("<div class=\"aplus\">") > 0)
+                            {
+                                piaz = dw111;
+                            }
+                            else
+                            {
+                                piaz = piaz.Replace(dw111, "");
+                            }
                         }
                     }
                     string yz111 = "a-spacing-mini";
