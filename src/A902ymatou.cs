@@ -525,14 +525,17 @@ namespace allanor
                         new_text = new_text.Replace(ttsst, "");
                     }
 
-                    ttsst = new_text.Substring(0, new_text.IndexOf(strs2));
-                    if ((ttsst.IndexOf("td class=\"bucket\">") > 0) || (ttsst.IndexOf("<div class=\"aplus\">") > 0))
+                    if (new_text.IndexOf(strs2) > 0)
                     {
-                        new_text = ttsst;
-                    }
-                    else
-                    {
-                        new_text = new_text.Replace(ttsst, "");
+                        ttsst = new_text.Substring(0, new_text.IndexOf(strs2));
+                        if ((ttsst.IndexOf("td class=\"bucket\">") > 0) || (ttsst.IndexOf("<div class=\"aplus\">") > 0))
+                        {
+                            new_text = ttsst;
+                        }
+                        else
+                        {
+                            new_text = new_text.Replace(ttsst, "");
+                        }
                     }
 
                 }
