@@ -482,14 +482,17 @@ namespace allanor
                     {
                         shtml = shtml.Replace(str6, "");
                     }
-                    str6 = shtml.Substring(0, shtml.IndexOf(str5));
-                    if ((str6.IndexOf("td class=\"bucket\">") > 0) || (str6.IndexOf("<div class=\"aplus\">") > 0))
+                    if (shtml.IndexOf(str5) > 0)
                     {
-                        shtml = str6;
-                    }
-                    else
-                    {
-                        shtml = shtml.Replace(str6, "");
+                        str6 = shtml.Substring(0, shtml.IndexOf(str5));
+                        if ((str6.IndexOf("td class=\"bucket\">") > 0) || (str6.IndexOf("<div class=\"aplus\">") > 0))
+                        {
+                            shtml = str6;
+                        }
+                        else
+                        {
+                            shtml = shtml.Replace(str6, "");
+                        }
                     }
                 }
                 string str7 = "a-spacing-mini";
