@@ -310,7 +310,7 @@ namespace allanor
         public string beiyong(string ailibaba_html, string url)
         {
             string jpg_listp = "";
-            string s_lk = ailibaba_html;
+            string s_lk = "";
             if ((ailibaba_html.IndexOf("jpg") < 0) && (ailibaba_html.IndexOf("cdn.com/imgextra") < 0))
             {
                 jpg_listp = "";
@@ -563,15 +563,18 @@ namespace allanor
                         shaw_a = shaw_a.Replace(sh_lf, "");
                     }
 
-                    sh_lf = shaw_a.Substring(0, shaw_a.IndexOf(cd));
-                    if (sh_lf.IndexOf("td class=\"bucket\">") > 0 || sh_lf.IndexOf("<div class=\"aplus\">") > 0)
+                    if (shaw_a.IndexOf(cd) > 0)
                     {
-                        shaw_a = sh_lf;
-                    }
-                    else
-                    {
-                        shaw_a = shaw_a.Replace(sh_lf, "");
+                        sh_lf = shaw_a.Substring(0, shaw_a.IndexOf(cd));
+                        if (sh_lf.IndexOf("td class=\"bucket\">") > 0 || sh_lf.IndexOf("<div class=\"aplus\">") > 0)
+                        {
+                            shaw_a = sh_lf;
+                        }
+                        else
+                        {
+                            shaw_a = shaw_a.Replace(sh_lf, "");
 
+                        }
                     }
                 }
                 cd = "a-spacing-mini";
@@ -621,6 +624,7 @@ namespace allanor
                     shaw_a = shaw_a.Substring(0, _ckcdg);
 
                 }
+                a_miaoshu_list = shaw_a;
 
             }
             else
@@ -731,6 +735,10 @@ namespace allanor
             }
             idstr = idstr + "{e}";
             int wis_id_n = idstr.IndexOf("{e}");
+            if (wis_id_n == 0)
+            {
+                idstr = "";
+            }
             // long150 runs only when the id before "{e}" is at least two characters long.
             if (wis_id_n > 1)
             {
