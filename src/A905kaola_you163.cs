@@ -262,13 +262,13 @@ namespace allanor
 
             // Disabled groups are blanked only after their names were built.
             if (!usr.pic_bool("A"))
-                save_jpg = "";
+                save_jpg = save_title = "";
 
             if (!usr.pic_bool("B"))
-                save_B_zhan = "";
+                save_B_zhan = save_title_B = "";
 
             if (!usr.pic_bool("C"))
-                save_jpg_desc = "";
+                save_jpg_desc = save_title_desc = "";
 
             string XXXXTX = save_jpg + Environment.NewLine
                 + save_B_zhan + Environment.NewLine
