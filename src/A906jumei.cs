@@ -228,14 +228,14 @@ namespace allanor
             shuchu = shuchu.Replace("display: none", "");
             shuchu = shuchu.Replace("</textarea>", "</p>");
             // Linked images are renamed to <simg first, so the next step adds <br> only before
-            // plain images, and <sim is then turned back into <img. Changing this order would give
+            // plain images, and <simg is then turned back into <img. Changing this order would give
             // linked images a <br> as well.
             shuchu = shuchu.Replace("target=\"_blank\"><img", "target=\"_blank\"><!--外链--><simg");
 
             shuchu = shuchu.Replace("<br", "<!--分割--><br");
             shuchu = shuchu.Replace("<textarea", "<!--子项--><p");
             shuchu = shuchu.Replace("<img", "<br><img");
-            shuchu = shuchu.Replace("<sim", "<img");
+            shuchu = shuchu.Replace("<simg", "<img");
 
 
 
