@@ -217,14 +217,17 @@ namespace allanor
 			if (!usr.pic_bool("A"))
 			{
 				text5 = "";
+				text4 = "";
 			}
 			if (!usr.pic_bool("B"))
 			{
 				ailibaba_html2 = "";
+				text7 = "";
 			}
 			if (!usr.pic_bool("C"))
 			{
 				ailibaba_html3 = "";
+				text9 = "";
 			}
 			// Download addresses and file names are joined in the same A, B, C order. The caller
 			// pairs them by index.
