@@ -414,10 +414,10 @@ if (shtml.IndexOf("goodsDesc") > 0)
 
 
 
-            // A category switched off in the user settings drops its link list.
-            if (!usr.pic_bool("A")) { zhut_jpg_120 = ""; }
-            if (!usr.pic_bool("B")) { zhanshi_url = ""; }
-            if (!usr.pic_bool("C")) { zhanshi_url2 = ""; }
+            // A category switched off in the user settings drops its link list and its save names.
+            if (!usr.pic_bool("A")) { zhut_jpg_120 = ""; a_q_120 = ""; }
+            if (!usr.pic_bool("B")) { zhanshi_url = ""; zhanshi_path = ""; }
+            if (!usr.pic_bool("C")) { zhanshi_url2 = ""; C_zhanshi_path = ""; }
 
 
             // The line order is main, video, gallery, description. re_xial must keep the same
