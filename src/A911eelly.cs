@@ -192,19 +192,22 @@ namespace allanor
             miao = miao + "{t}" + miao_fname;
             miao2 += "{t}" + miao_fname;
            
-            // Disabled sections are emptied after their file names are built. s_oo keeps the
-            // names, so fie_ddr and fie_name can differ in length.
+            // Disabled sections are emptied after their file names are built. Their names are
+            // emptied as well, so fie_ddr and fie_name stay aligned by index.
             if (usr.pic_bool("A") == false)
             {
                 a_jpg = "";
+                a_fname = "";
             }
             if (usr.pic_bool("B") == false)
             {
                 z_jpg = "";
+                z_fname = "";
             }
             if (usr.pic_bool("C") == false)
             {
                 miao_jpg = "";
+                miao_fname = "";
             }
             string s_bb = a_jpg + Environment.NewLine + z_jpg + Environment.NewLine + miao_jpg;
             string s_oo = a_fname + Environment.NewLine + z_fname + Environment.NewLine + miao_fname;
