@@ -67,7 +67,7 @@ namespace allanor
         {
             string qianleft = "¥";
             string rr = "";
-            rr = tiqu(chtext, "\"actualCurrentPrice\":\"", ",\"");
+            rr = tiqu(chtext, "\"actualCurrentPrice\":\"", "\",\"");
             string str = qianleft + rr;//带¥价格
             
             if(str.Length>60 )
