@@ -313,7 +313,7 @@ namespace allanor
                 }
                 if (miaoshu.IndexOf("{mainhtml}") < 1)
                 {
-                    miaoshu_fazhan = miaoshu_fazhan +
+                    miaoshu = miaoshu +
                         miaoshu_main_end(newtext, "1");
                 }
                 // Only a result longer than 80 characters that contains ".jpg" is cached. It is
