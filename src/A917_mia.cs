@@ -192,10 +192,10 @@ namespace allanor
             C_html_needwrite = C_html_needwrite + "{t}" + C_html_needwrite_filename;
             C_html_needwriteini = C_html_needwriteini + "{t}" + C_html_needwrite_filename;
 
-            // A disabled group is blanked only in the link list. Its names remain.
-            if (usr.pic_bool("A") == false) { A_zhutu_ur_jpg = ""; }
-            if (usr.pic_bool("B") == false) { B_zhanshi_ur_jpg = ""; }
-            if (usr.pic_bool("C") == false) { C_miaoshu_ur_jpg = ""; }
+            // A disabled group is blanked in both the link list and the name list.
+            if (usr.pic_bool("A") == false) { A_zhutu_ur_jpg = ""; A_fie_name = ""; }
+            if (usr.pic_bool("B") == false) { B_zhanshi_ur_jpg = ""; B_fie_name = ""; }
+            if (usr.pic_bool("C") == false) { C_miaoshu_ur_jpg = ""; C_html_needwrite_filename = ""; }
 
 
             // A, B, C order is shared by the links and the names, so fie_ddr[i] pairs with
