@@ -186,10 +186,10 @@ namespace allanor
             C_html_needwrite = C_html_needwrite + "{t}" + C_html_needwrite_filename;
             C_html_needwriteini = C_html_needwriteini + "{t}" + C_html_needwrite_filename;
 
-            // Switching a group off blanks only its links. Its file names are still built.
-            if (usr.pic_bool("A") == false) { A_zhutu_ur_jpg = ""; }
-            if (usr.pic_bool("B") == false) { B_zhanshi_ur_jpg = ""; }
-            if (usr.pic_bool("C") == false) { C_miaoshu_ur_jpg = ""; }
+            // Switching a group off blanks both its links and its file names.
+            if (usr.pic_bool("A") == false) { A_zhutu_ur_jpg = ""; A_fie_name = ""; }
+            if (usr.pic_bool("B") == false) { B_zhanshi_ur_jpg = ""; B_fie_name = ""; }
+            if (usr.pic_bool("C") == false) { C_miaoshu_ur_jpg = ""; C_html_needwrite_filename = ""; }
 
 
             // Groups go in A, B, C order in both the link list and the name list, so entry i of
