@@ -167,8 +167,8 @@ namespace allanor
             string sB_fiename = "";
             string jpg_B = jpg_to_url(sB_needpic, url);
             jpg_B =Fuc.qu_tou_wei(jpg_B, Environment.NewLine);
-            // Turning B off later clears jpg_B but not sB_fiename, so the link list and the name
-            // list may not line up.
+            // Turning B off later clears both jpg_B and sB_fiename, so the link list and the name
+            // list stay lined up.
             sB_fiename = Save_filename(jpg_B, "B" + usr.half_filename("展示") + "_");
 
             string shtmlA = shtml;
@@ -219,7 +219,7 @@ namespace allanor
             sC_html_needwrite_B = sC_html_needwrite_B + "{t}" + sC_fiename;
 
             if (usr.pic_bool("A") == false) { sA_needpic = ""; };
-            if (usr.pic_bool("B") == false) { jpg_B = ""; };
+            if (usr.pic_bool("B") == false) { jpg_B = ""; sB_fiename = ""; };
             if (usr.pic_bool("C") == false) { jpg_C = ""; };
             // A is always empty, so the string starts with a newline, which qu_tou_wei trims.
             string sneedpic = sA_needpic + Environment.NewLine + jpg_B + Environment.NewLine + jpg_C;
