@@ -173,8 +173,8 @@ namespace allanor
             string sB_fiename = "";
             string jpg_B = jpg_to_url(sB_needpic, url);
             jpg_B = Fuc.qu_tou_wei(jpg_B, Environment.NewLine);
-            // If showcase images are turned off later, jpg_B is cleared but sB_fiename is kept, so
-            // the two lists can differ in length.
+            // If showcase images are turned off later, jpg_B and sB_fiename are both cleared, so
+            // the two lists keep the same length.
             sB_fiename = Save_filename(jpg_B, "B" + usr.half_filename("展示") + "_");
 
             string shtmlA = shtml;
@@ -228,7 +228,7 @@ namespace allanor
             sC_html_needwrite_B = sC_html_needwrite_B + "{t}" + sC_fiename;
 
             if (usr.pic_bool("A") == false) { sA_needpic = ""; };
-            if (usr.pic_bool("B") == false) { jpg_B = ""; };
+            if (usr.pic_bool("B") == false) { jpg_B = ""; sB_fiename = ""; };
             if (usr.pic_bool("C") == false) { jpg_C = ""; };
             // Slot A is always empty here, so this string starts with a newline. qu_tou_wei is
             // applied below, presumably to trim that edge separator.
