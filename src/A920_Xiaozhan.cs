@@ -176,9 +176,9 @@ namespace allanor
             C_html_now_mainhtml = C_html_now_mainhtml + "{t}" + C_fiename;
 
             // Each image group (A, B, C) is dropped from the address list when its switch is off.
-            // The file names are still kept.
+            // The gallery names (B) are dropped with their addresses; the other file names are still kept.
             if (!usr.pic_bool("A")) df_str = "";
-            if (!usr.pic_bool("B")) zs_src = "";
+            if (!usr.pic_bool("B")) { zs_src = ""; zs_title = ""; }
             if (!usr.pic_bool("C")) C_jpgsrc = "";
 
             // The addresses and the names are joined in the same group order and split into the
