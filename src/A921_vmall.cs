@@ -246,8 +246,8 @@ namespace allanor
             miaoshufile = miaoshufile.Replace("{new2}", "");
             C_html_now = C_html_now + "{t}" + miaoshufile;
 
-            if (!usr.pic_bool("A")) main_src = "";
-            if (!usr.pic_bool("B")) zs_src = "";
+            if (!usr.pic_bool("A")) { main_src = ""; main_title = ""; }
+            if (!usr.pic_bool("B")) { zs_src = ""; zs_title = ""; }
             if (!usr.pic_bool("C")) C_jpgsrc = "";
 
             String fie_ddrtext = main_src + Environment.NewLine + zs_src + Environment.NewLine + C_jpgsrc;
