@@ -359,11 +359,11 @@ namespace allanor
 
             C_jpg1 = C_jpg1 + "{t}" + C_newname1;
 
-            // A disabled category clears only its links, not its names. Both lists keep the same
+            // A disabled category clears both its links and its names. Both lists keep the same
             // layout of blank separator lines.
-            if (!(usr.pic_bool("A"))) { jpg_A = ""; }
-            if (!(usr.pic_bool("B"))) { jpg_urln = ""; }
-            if (!(usr.pic_bool("C"))) { DDrrs = ""; }
+            if (!(usr.pic_bool("A"))) { jpg_A = ""; A_newname = ""; }
+            if (!(usr.pic_bool("B"))) { jpg_urln = ""; jpg_B_results = ""; }
+            if (!(usr.pic_bool("C"))) { DDrrs = ""; C_newname1 = ""; }
 
 
             // The two strings must have the same line structure, with the blank line before
