@@ -356,11 +356,11 @@ namespace allanor
 
             string A4page_copyurl, B3page_copyurl;
 
-            // A group that is turned off empties only its address text. Its file names are still
-            // joined below, so fie_ddr and fie_name can differ in count.
-            if (!usr.pic_bool("A")) { Afilenameddr = "" ; }
-            if (!usr.pic_bool("B")) { B_filename_urlwrite = ""; }
-            if (!usr.pic_bool("C")) { C_filename_urlwrite = ""; }
+            // A group that is turned off empties both its address text and its file names, so
+            // fie_ddr and fie_name keep the same count.
+            if (!usr.pic_bool("A")) { Afilenameddr = "" ; Afiledir = ""; }
+            if (!usr.pic_bool("B")) { B_filename_urlwrite = ""; B_filename = ""; }
+            if (!usr.pic_bool("C")) { C_filename_urlwrite = ""; C_filename = ""; }
 
             // This joined text and B3page_copyurl below are split on newlines into pub.fie_ddr and
             // pub.fie_name. A blank line is kept between the B and C parts in both strings.
