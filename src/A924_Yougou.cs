@@ -378,9 +378,9 @@ namespace allanor
             C_html_needwrite = C_html_needwrite + "{t}" + C_name;
             //是否完成开关
 
-            if (usr.pic_bool("A") == false) { A_name = ""; }
-            if (usr.pic_bool("B") == false) { B_jpg = ""; }
-            if (usr.pic_bool("C") == false) { C_jpg = ""; }
+            if (usr.pic_bool("A") == false) { A_name = ""; A_name_all = ""; }
+            if (usr.pic_bool("B") == false) { B_jpg = ""; B_name = ""; }
+            if (usr.pic_bool("C") == false) { C_jpg = ""; C_name = ""; }
 
             // Address and name lists are built in the same order (A, video, B, blank, C), so index
             // i of pub.fie_ddr pairs with index i of pub.fie_name. Keep both orders identical.
