@@ -278,7 +278,7 @@ namespace allanor
             shtml_oooooooo_text_all = shtml_oooooooo_text_all + "{t}" + C_jpg_filename;
 
             if (!usr.pic_bool("A")) { A_html = ""; };
-            if (!usr.pic_bool("B")) { B_jpg_url = ""; };
+            if (!usr.pic_bool("B")) { B_jpg_url = ""; B_html = ""; };
             if (!usr.pic_bool("C")) { c_jpg_url = ""; };
 
             // Link slots and name slots must stay in the same order, because fie_ddr[i] is saved
