@@ -327,6 +327,7 @@ namespace allanor
             if (!usr.pic_bool("B"))
             {
                 _zhanshi_FILENAME_URL_new = "";//#字母B
+                _zhanshi_URL = "";
             }
             if (!usr.pic_bool("C"))
             {
