@@ -185,7 +185,7 @@ namespace allanor
             string mulu12 = "";
             for (int i = 0; i < strlllsss.Length; i++)
             {
-                readhtml = ddddd;
+                readhtml = ddddd.Replace(@"photoName : """",", "");
 
                 if (strlllsss[i].Length > 4)
                 {
