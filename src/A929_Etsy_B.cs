@@ -277,8 +277,8 @@ namespace allanor
             shtml_oooooooo_text_all = shtml_oooooooo_text_all + "{t}" + C_jpg_filename;
 
             if (!usr.pic_bool("A")) { A_html = ""; };
-            if (!usr.pic_bool("B")) { B_jpg_url = ""; };
-            if (!usr.pic_bool("C")) { c_jpg_url = ""; };
+            if (!usr.pic_bool("B")) { B_jpg_url = ""; B_html = ""; };
+            if (!usr.pic_bool("C")) { c_jpg_url = ""; C_jpg_filename = ""; };
 
             // The link list and the name list are built slot by slot in the same order (A, B
             // video, B images, blank, C). Index i of fie_ddr pairs with index i of fie_name, so
