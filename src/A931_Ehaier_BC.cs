@@ -314,14 +314,17 @@ namespace allanor
             if (!usr.pic_bool("A"))
             {
                 A_zhutu_url = "";
+                A_name1 = "";
             }
             if (!usr.pic_bool("B"))
             {
                 B_jpg_url = "";
+                B_name1 = "";
             }
             if (!usr.pic_bool("C"))
             {
                 C_html_url = "";
+                C_name1 = "";
             }
             //信息交换+过滤
             string totaljpg = A_zhutu_url + Environment.NewLine + B_vipin_url + Environment.NewLine + B_jpg_url + System.Environment.NewLine + System.Environment.NewLine + C_html_url;
