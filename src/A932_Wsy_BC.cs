@@ -363,6 +363,7 @@ namespace allanor
             if (usr.pic_bool("B") == false)
             {
                 urltc = "";
+                Cfieltui = "";
             }
             if (usr.pic_bool("C") == false)
             {
