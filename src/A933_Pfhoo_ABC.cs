@@ -385,14 +385,17 @@ namespace allanor
             if (usr.pic_bool("A") == false)
             {
                 Aurl = "";
+                Afieltu = "";
             }
             if (usr.pic_bool("B") == false)
             {
                 urltc = "";
+                Cfieltui = "";
             }
             if (usr.pic_bool("C") == false)
             {
                 pdg = "";
+                cfieltui = "";
             }
 
             // The order A, video, B, blank line, C must match pailiefile exactly, since the two
