@@ -292,18 +292,21 @@ namespace allanor
             sssttt = sssttt + "{t}" + fielaCmiaoshujpg;
 
 
-            // These switches only empty the URL lists, not the name lists.
+            // These switches empty both the URL lists and the matching name lists.
             if (!usr.pic_bool("A"))
             {
                 aproductjpg = "";
+                fielproductjpg = "";
             }
             if (!usr.pic_bool("B"))
             {
                 bzhanshijpg = "";
+                fielbzhanshijpg = "";
             }
             if (!usr.pic_bool("C"))
             {
                 aCmiaoshujpg = "";
+                fielaCmiaoshujpg = "";
             }
             // Both strings use the same section order so that the lines of fie_ddr and fie_name
             // stay paired.
