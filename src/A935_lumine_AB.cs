@@ -314,19 +314,22 @@ namespace allanor
             sssttt = sssttt + "{t}" + fielaCmiaoshujpg;
 
 
-            // These user switches only empty the URL lists. The name lists keep their entries, so
-            // the two lists can differ in length once they are split.
+            // These user switches empty both the URL list and the name list of a section, so the
+            // two lists keep the same length once they are split.
             if (!usr.pic_bool("A"))
             {
                 aproductjpg = "";
+                fielproductjpg = "";
             }
             if (!usr.pic_bool("B"))
             {
                 bzhanshijpg = "";
+                fielbzhanshijpg = "";
             }
             if (!usr.pic_bool("C"))
             {
                 aCmiaoshujpg = "";
+                fielaCmiaoshujpg = "";
             }
             // The two strings must stay in the same order, section by section, so that line n of
             // fie_ddr matches line n of fie_name. The empty line between the showcase and
