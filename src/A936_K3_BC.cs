@@ -222,16 +222,18 @@ namespace allanor {
 				string C_fiename = Save_filename(C_jpg_url, "C"+usr.half_filename("描述"));
 				C_fiename = C_fiename.Replace("{new2}", "");
 				C_html_needwrite = C_html_needwrite + "{t}" + C_fiename;
-				// Disabled categories clear only the address lists. The matching name lists are
-				// left as they are.
+				// Disabled categories clear both the address lists and the matching name lists.
 				if(usr.pic_bool("A")==false){
 					A_jpg="";
+					A_fiename="";
 				}
 				if(usr.pic_bool("B")==false){
 					B_jpg_addr="";
+					B_jpg="";
 				}
 				if(usr.pic_bool("C")==false){
 					C_jpg_url="";
+					C_fiename="";
 				}
 				// total_ddr and total_name are built in the same order with the same separators,
 				// including the blank line before C. This keeps address line i paired with name
