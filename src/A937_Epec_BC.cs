@@ -235,13 +235,14 @@ namespace allanor {
 				string C_fiename = Save_filename(C_jpg_url, "C"+usr.half_filename("描述"));
 				C_fiename = C_fiename.Replace("{new2}", "");
 				C_html_needwrite = C_html_needwrite + "{t}" + C_fiename;
-				// Disabled categories clear only the address lists. The matching name lists are
-				// left as they are.
+				// Disabled categories clear the address lists. Only for B is the matching name
+				// list cleared as well.
 				if(usr.pic_bool("A")==false){
 					A_jpg="";
 				}
 				if(usr.pic_bool("B")==false){
 					B_jpg_addr="";
+					B_jpg="";
 				}
 				if(usr.pic_bool("C")==false){
 					C_jpg_url="";
