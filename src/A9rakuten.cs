@@ -307,7 +307,7 @@ namespace allanor
 
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string XXstr = "<ul(.|\\n)*(</ul>)+?";
+                string XXstr = "<ul[\\s\\S]*?</ul>";
                 System.Text.RegularExpressions.MatchCollection MM2 = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, XXstr, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (MM2.Count > 0)
                 {
@@ -498,14 +498,17 @@ namespace allanor
                     {
                         ai01 = ai01.Replace(mm, "");
                     }
-                    mm = ai01.Substring(0, ai01.IndexOf(mm3));
-                    if (mm.IndexOf("td class=\"bucket\">") > 0 || mm.IndexOf("<div class=\"aplus\">") > 0)
+                    if (ai01.IndexOf(mm3) > 0)
                     {
-                        ai01 = mm;
-                    }
-                    else
-                    {
-                        ai01 = ai01.Replace(mm, "");
+                        mm = ai01.Substring(0, ai01.IndexOf(mm3));
+                        if (mm.IndexOf("td class=\"bucket\">") > 0 || mm.IndexOf("<div class=\"aplus\">") > 0)
+                        {
+                            ai01 = mm;
+                        }
+                        else
+                        {
+                            ai01 = ai01.Replace(mm, "");
+                        }
                     }
 
                 }
