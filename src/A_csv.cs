@@ -75,9 +75,9 @@ namespace allanor
             for (int dbhs = 0; dbhs < dbstr.Length; dbhs++)
             {
                 // The "--" prefix lets IndexOf > 0 mean "found", and the marker must start within
-                // the record's first eight characters. The "----" padding only covers records of
-                // four or more characters for the ten-character cut.
-                if (("--" + dbstr[dbhs] + "----").Substring(0, 10).IndexOf("颜色") > 0)
+                // the record's first eight characters. The "--------" padding covers records of
+                // any length for the ten-character cut.
+                if (("--" + dbstr[dbhs] + "--------").Substring(0, 10).IndexOf("颜色") > 0)
                 {
                     // With three padding separators, index 4 exists once the record itself has at
                     // least one {tld}.
@@ -94,7 +94,7 @@ namespace allanor
             string[] dbstr = Regex.Split(str, @"{bigtu}", RegexOptions.IgnoreCase);
             for (int dbhs = 0; dbhs < dbstr.Length; dbhs++)
             {
-                if (("--" + dbstr[dbhs] + "----").Substring(0, 10).IndexOf("颜色") > 0)
+                if (("--" + dbstr[dbhs] + "--------").Substring(0, 10).IndexOf("颜色") > 0)
                 {
                     // Index 5 needs at least two {tld} inside the record itself.
                     datavaluestr = Regex.Split(dbstr[dbhs] + "{tld}{tld}{tld}", @"{tld}", RegexOptions.IgnoreCase)[5];
@@ -118,7 +118,7 @@ namespace allanor
                 // one.
                 if ((value1592[shh] + "1").Length > 5)
                 {
-                        color1592 = color1592 + value1592[shh]+":"+ colortext1592+ ";";
+                        color1592 = color1592 + value1592[shh]+":"+ colortext1592[shh]+ ";";
                     break;
                 }
             }
