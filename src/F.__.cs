@@ -181,8 +181,8 @@ namespace allanor
                 deldata = listarr[1] + left;
                 returndata = returndata.Replace(listarr[1] + left, "");
                 returndata = returndata.Replace(listarr[1], "");
-                html = returndata;
                 if (html == returndata) { rect = false; return; }
+                html = returndata;
                 listarr = Regex.Split(html, left, RegexOptions.None);
                 if (listarr[0].Length > 0)
                 {
@@ -258,7 +258,7 @@ namespace allanor
         public static Funlist.Async U001 = new Funlist.Async();
         public static void Open()
         {
-            if (open01 >= 0) { return; }
+            if (open01 > 0) { return; }
             open01++;
             Newtonsoft.Json.Linq.JObject objVersion = null;
             try
