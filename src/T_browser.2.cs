@@ -23,13 +23,14 @@ namespace allanor
             if (pinliang == 0) { return 0; }
             switch (ac)
             {
-                // The batch stays active only while textBox2 holds at least 12 characters.
+                // The batch stays active only while textBox2 holds at least 12 characters and I_jd
+                // is still within lianjieku.
                 // Otherwise the link box and panel3 are unlocked, and both batch flags are cleared
                 // so later actions return 0.
                 case "判断批量":
                     {
                         re = pinliang;
-                        if (textBox2.Text.Length >= 12)
+                        if (textBox2.Text.Length >= 12 && (lianjieku == null || I_jd < lianjieku.Length))
                         {
                             re = pinliang;
                         }

@@ -17,7 +17,7 @@ namespace tests
             return File.Exists(log) ? File.ReadAllText(log) : "";
         }
 
-        private void RunBatch(string lines, Func<T_browser, bool> done)
+        private void RunBatch(string lines, Func<T_browser, bool> done, Action<T_browser> then = null)
         {
             Ui.Run(() =>
             {
@@ -29,6 +29,7 @@ namespace tests
                 Ui.Get<Button>(main, "button25").PerformClick();
                 Assert.False(Ui.Get<Panel>(main, "panel3").Enabled);
                 Assert.True(Ui.Until(() => done(main), 90000), "the batch did not get there");
+                then?.Invoke(main);
             });
         }
 
@@ -40,7 +41,12 @@ namespace tests
             string jd = Server.Page("/item.jd.com/100012043978.html", "jd.html");
             string amazon = Server.Page("/www.amazon.com/dp/B0TEST1234?th=1", "amazon.html");
             string other = Server.Page("/shop.example.com/about.html", "generic.html");
-            RunBatch(jd + Environment.NewLine + other + Environment.NewLine + amazon, main => Ui.Get<Panel>(main, "panel3").Enabled);
+            // The unsupported last line ends the batch while skipping; the window goes on ticking.
+            RunBatch(jd + Environment.NewLine + other + Environment.NewLine + amazon + Environment.NewLine + other, main => Ui.Get<Panel>(main, "panel3").Enabled, main =>
+            {
+                string shown = Ui.Get<Label>(main, "label3").Text;
+                Assert.True(Ui.Until(() => Ui.Get<Label>(main, "label3").Text != shown, 5000), "the main window stopped after the batch");
+            });
             Assert.Equal(new[] { "Amazoncom_B0TEST1234", "Jd_100012043978" }, Directory.GetDirectories(SaveRoot).Select(Path.GetFileName).OrderBy(n => n).ToArray());
             Assert.Contains("B展示002.jpg", ItemFiles(Path.Combine(SaveRoot, "Amazoncom_B0TEST1234")));
             Assert.Contains("C描述_0002.jpg", ItemFiles(Path.Combine(SaveRoot, "Jd_100012043978")));
