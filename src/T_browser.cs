@@ -549,7 +549,7 @@ namespace allanor
                 if (("T" + this.webBrowser1.Url?.ToString()).ToLower().IndexOf("/login.html?from=") > 0) { return 1; }
                 if (("T" + this.webBrowser1.Url?.ToString()).ToLower().IndexOf("login.tmall.com") > 0) { return 1; }
                 if (("T" + this.webBrowser1.Url?.ToString()).ToLower().IndexOf("yangkeduo.com/login.html") > 0) { return 1; }
-                if (("T" + this.webBrowser1.Url?.ToString()).ToLower().IndexOf("psnl_verification.html?VerifyAuthToken") > 0) { return 1; }
+                if (("T" + this.webBrowser1.Url?.ToString()).ToLower().IndexOf("psnl_verification.html?verifyauthtoken") > 0) { return 1; }
                 return 0;
             }
             else if (usr.chr_ie == 1)
@@ -560,7 +560,7 @@ namespace allanor
                 if (("T" + X1).ToLower().IndexOf("/login.html?from=") > 0) { return 1; }
                 if (("T" + X1).ToLower().IndexOf("login.tmall.com") > 0) { return 1; }
                 if (("T" + X1).ToLower().IndexOf("yangkeduo.com/login.html") > 0) { return 1; }
-                if (("T" + X1).ToLower().IndexOf("psnl_verification.html?VerifyAuthToken") > 0) { return 1; }
+                if (("T" + X1).ToLower().IndexOf("psnl_verification.html?verifyauthtoken") > 0) { return 1; }
                 return 0;
             }
             else
@@ -608,7 +608,7 @@ namespace allanor
                 string jutao_xf = this.textBox1.Text;
                 jutao_xf = jutao_xf.Replace("detail.ju.taobao.com/home.htm?", "item.taobao.com/item.htm?");
                 jutao_xf = jutao_xf.Replace("&id=", "&passinfo=");
-                jutao_xf = jutao_xf.Replace("?id=", "&passinfo=");
+                jutao_xf = jutao_xf.Replace("?id=", "?passinfo=");
                 jutao_xf = jutao_xf.Replace("&item_id=", "&id=");
                 jutao_xf = jutao_xf.Replace("?item_id=", "?id=");
                 this.textBox1.Text = jutao_xf;
