@@ -51,8 +51,8 @@ namespace allanor
         public static string longs(string str,int l,string zhui)
         {
             string lo = "";
-            // The "+1" makes this keep only text shorter than l-1 characters.
-            if ((str + "1").Length < l)
+            // The "+1" makes this keep only text shorter than l characters.
+            if ((str + "1").Length <= l)
             {
                 lo = str;
             }
