@@ -123,6 +123,8 @@ namespace newtld
                 {
                 }
             }
+            GC.KeepAlive(mutexSoft);
+            GC.KeepAlive(mutexRun);
             
         }
     }
