@@ -322,10 +322,7 @@ namespace allanor
                 {
                     if (tou1[i].IndexOf("data-value=\"") > 0)
                     {
-                        // An item with no image yields ";" + ";", which is two separators.
-                        // Consumers that count entries by ";" see an extra empty slot for such
-                        // items.
-                        string aa1 = ";";
+                        string aa1 = "";
                         if (tou1[i].IndexOf("background:url(") > 0? tou1[i].IndexOf("background:url(") > 0 : false)
                         {
                             if (tou1[i].IndexOf("jpg") > 0)
@@ -596,7 +593,7 @@ namespace allanor
                 {
                     if (tou1[j].IndexOf("data-value=\"") > 0)
                     {
-                        string tu5 = ";";
+                        string tu5 = "";
                         if (tou1[j].IndexOf("background:url(") > 0? tou1[j].IndexOf("background:url(") > 0 : false)
                         {
                             //图片回来

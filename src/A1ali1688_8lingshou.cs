@@ -402,7 +402,7 @@ namespace allanor
 
         /// <summary>
         /// Returns the background image URL of each data-value entry, with ";" after each. Entries
-        /// without an image contribute ";;", so positions stay aligned with get_data_value.
+        /// without an image contribute an empty entry, so positions stay aligned with get_data_value.
         /// </summary>
         public string get_data_value_imglink(string str)//图片
         {
@@ -428,7 +428,7 @@ namespace allanor
 
                     if (N_text200ok[i].IndexOf("data-value=\"") > 0)
                     {
-                        string filenames = ";";
+                        string filenames = "";
                         if ((N_text200ok[i].IndexOf("background:url(") > 0) && (N_text200ok[i].IndexOf("background:url(") > 0))
                         {
                             if ((N_text200ok[i].IndexOf("background:url(") > 0) && (N_text200ok[i].IndexOf("jpg") > 0))
@@ -792,7 +792,7 @@ namespace allanor
 
                     if (N_text200ok[i].IndexOf("data-value=\"") > 0)
                     {
-                        string filenames = ";";
+                        string filenames = "";
                         if ((N_text200ok[i].IndexOf("background:url(") > 0) && (N_text200ok[i].IndexOf("background:url(") > 0))
                         {
                             if ((N_text200ok[i].IndexOf("background:url(") > 0) && (N_text200ok[i].IndexOf("jpg") > 0))

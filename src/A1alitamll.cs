@@ -468,7 +468,7 @@ namespace allanor
 
         /// <summary>
         /// Returns one image link per option value, each followed by ";". A value without an image
-        /// contributes a bare ";" so that positions still match get_data_value.
+        /// contributes an empty entry so that positions still match get_data_value.
         /// </summary>
         public string get_data_value_imglink(string str,string strHTML)
         {
@@ -487,9 +487,9 @@ namespace allanor
                 {
                     if (be[r].IndexOf("data-value=\"") > 0)
                     {
-                        // The default ";" means "no image". The length and http test below then
+                        // The default "" means "no image". The length and http test below then
                         // treat it as missing.
-                        string geta = ";";
+                        string geta = "";
 
                         string key = "";
                         if (be[r].IndexOf("data-value=\"") > 0)
@@ -527,7 +527,7 @@ namespace allanor
                 {
                     if (be[r].IndexOf("http") >= 0)
                     {
-                        string geta = ";";
+                        string geta = "";
                         string key = "";
                        
                         if (be[r].IndexOf("background:url(") > 0 && be[r].IndexOf("jpg") > 0)
@@ -586,7 +586,7 @@ namespace allanor
                             key = tiqu(be[r], "data-value=\"", "\"")??"";
                         }
 
-                        string geta = ";";
+                        string geta = "";
                         if (be[r].IndexOf("background:url(") > 0 && be[r].IndexOf("jpg") > 0)
                         {
 

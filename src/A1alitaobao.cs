@@ -471,9 +471,9 @@ namespace allanor
 				{
 					if (str_all[in1].IndexOf("data-value=\"") > 0 )
 					{
-						// A li without a usable background image adds ";;", which keeps one slot
+						// A li without a usable background image adds an empty entry, which keeps one slot
 						// per variant.
-						string lsdang=";";
+						string lsdang="";
 						if (str_all[in1].IndexOf("background:url(") >0 & str_all[in1].IndexOf("background:url(") >0
 						    & str_all[in1].IndexOf("jpg") >0) {
 							lsdang=tiqu(str_all[in1], "data-value{tld}background: url(\"{tld}background:url(\"{tld}background:url(", "\"{tld})");
