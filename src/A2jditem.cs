@@ -1477,16 +1477,16 @@ namespace allanor
                 }
             }
 
-            back_ys = (back_ys + System.Environment.NewLine).Replace("?", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace(":", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace(">", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace("|", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace("<", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace("\"", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace("\\", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace("/", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace("*", "");
-            back_ys = (back_ys + System.Environment.NewLine).Replace(":", "");
+            back_ys = back_ys.Replace("?", "");
+            back_ys = back_ys.Replace(":", "");
+            back_ys = back_ys.Replace(">", "");
+            back_ys = back_ys.Replace("|", "");
+            back_ys = back_ys.Replace("<", "");
+            back_ys = back_ys.Replace("\"", "");
+            back_ys = back_ys.Replace("\\", "");
+            back_ys = back_ys.Replace("/", "");
+            back_ys = back_ys.Replace("*", "");
+            back_ys = back_ys.Replace(":", "");
             return back_ys;
         }
 

@@ -1450,16 +1450,16 @@ namespace allanor
 
             }
 
-            htmlout = (htmlout + Environment.NewLine).Replace("?", "");
-            htmlout = (htmlout + Environment.NewLine).Replace(":", "");
-            htmlout = (htmlout + Environment.NewLine).Replace(">", "");
-            htmlout = (htmlout + Environment.NewLine).Replace("|", "");
-            htmlout = (htmlout + Environment.NewLine).Replace("<", "");
-            htmlout = (htmlout + Environment.NewLine).Replace("\"", "");
-            htmlout = (htmlout + Environment.NewLine).Replace("\\", "");
-            htmlout = (htmlout + Environment.NewLine).Replace("/", "");
-            htmlout = (htmlout + Environment.NewLine).Replace("*", "");
-            htmlout = (htmlout + Environment.NewLine).Replace(":", "");
+            htmlout = htmlout.Replace("?", "");
+            htmlout = htmlout.Replace(":", "");
+            htmlout = htmlout.Replace(">", "");
+            htmlout = htmlout.Replace("|", "");
+            htmlout = htmlout.Replace("<", "");
+            htmlout = htmlout.Replace("\"", "");
+            htmlout = htmlout.Replace("\\", "");
+            htmlout = htmlout.Replace("/", "");
+            htmlout = htmlout.Replace("*", "");
+            htmlout = htmlout.Replace(":", "");
 
             return htmlout;
         }

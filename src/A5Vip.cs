@@ -1036,16 +1036,16 @@ namespace allanor
             {
                 if (SkuId == spSkuId[i]) { jgks = spColorSize[i]; break; }
             }
-            jgks = (jgks + System.Environment.NewLine).Replace("?", "");
-            jgks = (jgks + System.Environment.NewLine).Replace(":", "");
-            jgks = (jgks + System.Environment.NewLine).Replace(">", "");
-            jgks = (jgks + System.Environment.NewLine).Replace("|", "");
-            jgks = (jgks + System.Environment.NewLine).Replace("<", "");
-            jgks = (jgks + System.Environment.NewLine).Replace("\"", "");
-            jgks = (jgks + System.Environment.NewLine).Replace("\\", "");
-            jgks = (jgks + System.Environment.NewLine).Replace("/", "");
-            jgks = (jgks + System.Environment.NewLine).Replace("*", "");
-            jgks = (jgks + System.Environment.NewLine).Replace(":", "");
+            jgks = jgks.Replace("?", "");
+            jgks = jgks.Replace(":", "");
+            jgks = jgks.Replace(">", "");
+            jgks = jgks.Replace("|", "");
+            jgks = jgks.Replace("<", "");
+            jgks = jgks.Replace("\"", "");
+            jgks = jgks.Replace("\\", "");
+            jgks = jgks.Replace("/", "");
+            jgks = jgks.Replace("*", "");
+            jgks = jgks.Replace(":", "");
             return jgks;
         }
     }
