@@ -580,16 +580,18 @@ namespace allanor
                     {
                         pp = pp.Replace(ii, "");
                     }
-                    // Checked again after the first cut, since the heading can appear twice. If
-                    // the marker is gone, IndexOf returns -1 and Substring throws.
-                    ii = pp.Substring(0, pp.IndexOf(aa11));
-                    if (ii.IndexOf("td class=\"bucket\">") > 0 || ii.IndexOf("<div class=\"aplus\">") > 0)
+                    // Checked again after the first cut, since the heading can appear twice.
+                    if (pp.IndexOf(aa11) > 0)
                     {
-                        pp = ii;
-                    }
-                    else
-                    {
-                        pp = pp.Replace(ii, "");
+                        ii = pp.Substring(0, pp.IndexOf(aa11));
+                        if (ii.IndexOf("td class=\"bucket\">") > 0 || ii.IndexOf("<div class=\"aplus\">") > 0)
+                        {
+                            pp = ii;
+                        }
+                        else
+                        {
+                            pp = pp.Replace(ii, "");
+                        }
                     }
                 }
 

@@ -1946,7 +1946,7 @@ namespace allanor
                 }
 
                 string wei1 = "a-carousel-heading";
-                if (zmsj.IndexOf(wei1) > 0 && zmsj.IndexOf(wei1) > 100) { string str1 = zmsj.Substring(0, zmsj.IndexOf(wei1)); if (str1.IndexOf("td class=\"bucket\">") > 0 || str1.IndexOf("<div class=\"aplus\">") > 0) { zmsj = str1; } else { zmsj = zmsj.Replace(str1, ""); } str1 = zmsj.Substring(0, zmsj.IndexOf(wei1)); if (str1.IndexOf("td class=\"bucket\">") > 0 || str1.IndexOf("<div class=\"aplus\">") > 0) { zmsj = str1; } else { zmsj = zmsj.Replace(str1, ""); } }
+                if (zmsj.IndexOf(wei1) > 0 && zmsj.IndexOf(wei1) > 100) { string str1 = zmsj.Substring(0, zmsj.IndexOf(wei1)); if (str1.IndexOf("td class=\"bucket\">") > 0 || str1.IndexOf("<div class=\"aplus\">") > 0) { zmsj = str1; } else { zmsj = zmsj.Replace(str1, ""); } if (zmsj.IndexOf(wei1) > 0) { str1 = zmsj.Substring(0, zmsj.IndexOf(wei1)); if (str1.IndexOf("td class=\"bucket\">") > 0 || str1.IndexOf("<div class=\"aplus\">") > 0) { zmsj = str1; } else { zmsj = zmsj.Replace(str1, ""); } } }
 
 
 

@@ -409,14 +409,17 @@ namespace allanor
 					{
 						text = text.Replace(text5, "");
 					}
-					text5 = text.Substring(0, text.IndexOf(text4));
-					if (text5.IndexOf("td class=\"bucket\">") > 0 || text5.IndexOf("<div class=\"aplus\">") > 0)
+					if (text.IndexOf(text4) > 0)
 					{
-						text = text5;
-					}
-					else
-					{
-						text = text.Replace(text5, "");
+						text5 = text.Substring(0, text.IndexOf(text4));
+						if (text5.IndexOf("td class=\"bucket\">") > 0 || text5.IndexOf("<div class=\"aplus\">") > 0)
+						{
+							text = text5;
+						}
+						else
+						{
+							text = text.Replace(text5, "");
+						}
 					}
 				}
 				string text6 = "a-spacing-mini";
