@@ -489,7 +489,7 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string RegexString = "<ul(.|\\n)*(</ul>)+?";
+                string RegexString = "<ul[\\s\\S]*?</ul>";
                 MatchCollection matchCollection;
                 matchCollection = Regex.Matches(ailibaba_html, RegexString, RegexOptions.IgnoreCase);
                 if (matchCollection.Count > 0)

@@ -1267,7 +1267,7 @@ namespace allanor
         #region
         /// <summary>
         /// Fallback gallery search: keeps &lt;ul&gt; blocks that contain the item id, c.aliimg.com
-        /// and jpg. The greedy pattern can match from the first &lt;ul to the last &lt;/ul&gt;.
+        /// and jpg.
         /// </summary>
         public string beiyong(string ailibaba_html, string url)
         {
@@ -1281,7 +1281,7 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/bao") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string guize = "<ul(.|\\n)*(</ul>)+?";
+                string guize = "<ul[\\s\\S]*?</ul>";
                 MatchCollection wwww = Regex.Matches(ailibaba_html, guize, RegexOptions.IgnoreCase);
                 if (wwww.Count > 0)
                 {

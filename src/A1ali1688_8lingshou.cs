@@ -1535,9 +1535,8 @@ namespace allanor
             if (ailibaba_html.IndexOf("cdn.com/bao") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
 
-                // The greedy (.|\n)* means one match runs from the first "<ul" to the last
-                // "</ul>".
-                string reg = @"<ul(.|\n)*(</ul>)+?";
+                // Each match runs from a "<ul" to the nearest "</ul>".
+                string reg = @"<ul[\s\S]*?</ul>";
                 System.Text.RegularExpressions.MatchCollection mc = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, reg, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
 

@@ -926,7 +926,7 @@ namespace allanor
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 | ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
 
-                string varBlogRegex = "<ul(.|\\n)*(</ul>)+?";
+                string varBlogRegex = "<ul[\\s\\S]*?</ul>";
                 MatchCollection mcs = Regex.Matches(ailibaba_html, varBlogRegex, RegexOptions.IgnoreCase);
                 if (mcs.Count > 0)
                 {

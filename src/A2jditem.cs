@@ -910,8 +910,7 @@ namespace allanor
             return newtext2;
         }
         /// <summary>
-        /// Keeps &lt;ul&gt; blocks that mention the item id, c.aliimg.com and jpg. The greedy
-        /// pattern can span from the first &lt;ul to the last &lt;/ul&gt;.
+        /// Keeps &lt;ul&gt; blocks that mention the item id, c.aliimg.com and jpg.
         /// </summary>
         public string beiyong(string ailibaba_html, string url)
         {
@@ -925,7 +924,7 @@ namespace allanor
 
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 | ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string pp1 = "<ul(.|\\n)*(</ul>)+?";
+                string pp1 = "<ul[\\s\\S]*?</ul>";
                 var matchCollection = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, pp1, (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
                 if (matchCollection.Count > 0)
                 {

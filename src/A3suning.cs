@@ -925,9 +925,7 @@ namespace allanor
             return nwb;
         }
         /// <summary>
-        /// Collects &lt;ul&gt; blocks that mention the item id, "c.aliimg.com" and "jpg". The
-        /// greedy pattern can take everything from the first &lt;ul to the last &lt;/ul&gt; as one
-        /// match.
+        /// Collects &lt;ul&gt; blocks that mention the item id, "c.aliimg.com" and "jpg".
         /// </summary>
         public string beiyong(string ailibaba_html, string url)
         {
@@ -940,7 +938,7 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string patt2 = "<ul(.|\\n)*(</ul>)+?";
+                string patt2 = "<ul[\\s\\S]*?</ul>";
                 System.Text.RegularExpressions.MatchCollection oResult2 = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, patt2,
                    System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (oResult2.Count > 0)

@@ -281,9 +281,8 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                // (.|\n)* is greedy, so each match runs from the first <ul to the last </ul> in
-                // the text, not the nearest one.
-                string strPattern = "<ul(.|\\n)*(</ul>)+?";
+                // Each match runs from a <ul to the nearest </ul>.
+                string strPattern = "<ul[\\s\\S]*?</ul>";
                 MatchCollection match = Regex.Matches(ailibaba_html, strPattern, RegexOptions.IgnoreCase);
                 if (match.Count > 0)
                 {

@@ -892,9 +892,8 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                // The greedy "(.|\n)*" spans from the first "<ul" to the last "</ul>", so there is
-                // usually at most one match.
-                string expression = "<ul(.|\\n)*(</ul>)+?"; ;
+                // Each match runs from a "<ul" to the nearest "</ul>".
+                string expression = "<ul[\\s\\S]*?</ul>"; ;
                 MatchCollection wmms = Regex.Matches(ailibaba_html, expression, RegexOptions.IgnoreCase); ;
                 if (wmms.Count > 0)
                 {

@@ -709,9 +709,9 @@ namespace allanor
             }
             if ((ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0))
             {
-                // The greedy pattern spans from the first "<ul" to the last "</ul>". Matches are
-                // kept only when they mention the item id, "c.aliimg.com" and "jpg".
-                string Regex1 = "<ul(.|\\n)*(</ul>)+?";
+                // Each match runs from a "<ul" to the nearest "</ul>". Matches are kept only when
+                // they mention the item id, "c.aliimg.com" and "jpg".
+                string Regex1 = "<ul[\\s\\S]*?</ul>";
                 System.Text.RegularExpressions.MatchCollection collMatch = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, Regex1, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if ((collMatch.Count > 0))
                 {

@@ -333,7 +333,7 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 | ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string patternafaw = "<ul(.|\\n)*(</ul>)+?";
+                string patternafaw = "<ul[\\s\\S]*?</ul>";
                 MatchCollection mcab = Regex.Matches(ailibaba_html, patternafaw, RegexOptions.IgnoreCase);
                 if (mcab.Count > 0)
                 {

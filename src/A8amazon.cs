@@ -350,9 +350,9 @@ namespace allanor
 
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 | ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                // The greedy match spans from the first "<ul" to the last "</ul>". Blocks are kept
-                // only if they mention the item ID, the image host and "jpg".
-                string pattern = @"<ul(.|\n)*(</ul>)+?";
+                // Each match runs from a "<ul" to the nearest "</ul>". Blocks are kept only if
+                // they mention the item ID, the image host and "jpg".
+                string pattern = @"<ul[\s\S]*?</ul>";
                 MatchCollection theMatchCole = Regex.Matches(ailibaba_html, pattern, RegexOptions.IgnoreCase);
                 if (theMatchCole.Count > 0)
                 {

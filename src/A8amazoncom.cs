@@ -1476,7 +1476,7 @@ namespace allanor
 
 
 
-                string patternHREF_jpg = "<ul(.|\\n)*(</ul>)+?";
+                string patternHREF_jpg = "<ul[\\s\\S]*?</ul>";
 
 
                 MatchCollection matchesHREF_JPG = Regex.Matches(ailibaba_html, patternHREF_jpg, RegexOptions.IgnoreCase);

@@ -323,7 +323,7 @@ namespace allanor
             }
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                string bds = "<ul(.|\\n)*(</ul>)+?";
+                string bds = "<ul[\\s\\S]*?</ul>";
                 MatchCollection piazsx = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, bds, RegexOptions.IgnoreCase);
                 if (piazsx.Count > 0)
                 {

@@ -312,9 +312,8 @@ namespace allanor
             }
             if ((ailibaba_html.IndexOf("cdn.com/imgextra") > 0) || (ailibaba_html.IndexOf("c.aliimg.com") > 0))
             {
-                // The greedy "(.|\n)*" means each match runs to the last "</ul>", so there is
-                // usually one large match.
-                string RegularExpStr = "<ul(.|\\n)*(</ul>)+?";
+                // Each match runs from a "<ul" to the nearest "</ul>".
+                string RegularExpStr = "<ul[\\s\\S]*?</ul>";
                 MatchCollection matchTables = Regex.Matches(ailibaba_html, RegularExpStr, RegexOptions.IgnoreCase);
                 if (matchTables.Count > 0)
                 {

@@ -277,9 +277,8 @@ namespace allanor
             }
             if ((ailibaba_html.IndexOf("cdn.com/imgextra") > 0) || (ailibaba_html.IndexOf("c.aliimg.com") > 0))
             {
-                // The greedy "(.|\n)*" runs from the first "<ul" to the last "</ul>", so each
-                // match is usually one large block rather than one list.
-                string pattern = "<ul(.|\\n)*(</ul>)+?";
+                // Each match runs from a "<ul" to the nearest "</ul>", one list at a time.
+                string pattern = "<ul[\\s\\S]*?</ul>";
                 MatchCollection matchs = Regex.Matches(ailibaba_html, pattern, RegexOptions.IgnoreCase);
                 if (matchs.Count > 0)
                 {

@@ -319,9 +319,8 @@ namespace allanor
 
             if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
             {
-                // "(.|\n)*" is greedy, so a single match runs from the first "<ul" to the last
-                // "</ul>".
-                string sPattern = "<ul(.|\\n)*(</ul>)+?";
+                // Each match runs from a "<ul" to the nearest "</ul>".
+                string sPattern = "<ul[\\s\\S]*?</ul>";
                 MatchCollection matches_hand = Regex.Matches(ailibaba_html, sPattern, RegexOptions.IgnoreCase);
                 if (matches_hand.Count > 0)
                 {

@@ -283,11 +283,11 @@ namespace allanor
 				text = "";
 				text2 = "";
 			}
-			// The "<ul" pattern is greedy up to the last "</ul>". Only blocks that mention the
+			// Each "<ul" match ends at the nearest "</ul>". Only blocks that mention the
 			// item id, "c.aliimg.com" and "jpg" are appended.
 			if (ailibaba_html.IndexOf("cdn.com/imgextra") > 0 || ailibaba_html.IndexOf("c.aliimg.com") > 0)
 			{
-				string pattern = "<ul(.|\\n)*(</ul>)+?";
+				string pattern = "<ul[\\s\\S]*?</ul>";
 				System.Text.RegularExpressions.MatchCollection matchCollection = System.Text.RegularExpressions.Regex.Matches(ailibaba_html, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if (matchCollection.Count > 0)
 				{
