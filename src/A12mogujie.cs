@@ -282,16 +282,19 @@ namespace allanor
             if (usr.pic_bool("A") == false)
             {
                 savefile_path_imglist_02 = "";
+                savefile_path_imglist_01 = "";
             }
 
             if (usr.pic_bool("B") == false)
             {
                 path_imglist02 = "";
+                savefile_path_imglist_03 = "";
             }
 
             if (usr.pic_bool("C") == false)
             {
                 path_imglist03 = "";
+                savefile_path_imglist_04 = "";
             }
             //-----------
             //采集描述            

@@ -1124,14 +1124,17 @@ namespace allanor
             if (!usr.pic_bool("A"))
             {
                 jiji_zhutu_url = "";
+                Ww_savename = "";
             }
             if (!usr.pic_bool("B"))
             {
                 ww_zhanshi_huatu_url = "";
+                Ww_savename_zhan = "";
             }
             if (!usr.pic_bool("C"))
             {
                 ww_j_miaoshu_url = "";
+                ww_miaoshu_savename = "";
             }
             // Only groups with more than 10 characters count. The page is rejected when fewer than
             // two groups are present and the gallery is also empty.

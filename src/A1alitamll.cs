@@ -1175,19 +1175,22 @@ namespace allanor
             string filename_C = Save_filename(C获取详情图片FFFF, "C" + usr.half_filename("描述"));
             C_html_needwrite = C_html_needwrite + "{t}" + filename_C;
 
-            // When an image set is turned off in settings, only its URLs are cleared; its file
-            // names remain in the name list.
+            // When an image set is turned off in settings, its URLs and its file names are
+            // cleared together.
             if (!usr.pic_bool("A"))
             {
                 jpg直接拿到宝贝链接 = "";
+                filename直接拿到的文件名 = "";
             }
             if (!usr.pic_bool("B"))
             {
                 B定义文件名 = "";
+                filename_B = "";
             }
             if (!usr.pic_bool("C"))
             {
                 C获取详情图片FFFF = "";
+                filename_C = "";
             }
 
             // Five sections in a fixed order (A, video, B, C, Maybe_AD), one per line. The name

@@ -775,16 +775,19 @@ namespace allanor
             if (!usr.pic_bool("A"))
             {
                 fiele_hj_tt1 = "";
+                fiele_hj_ht1 = "";
             }
 
             if (!usr.pic_bool("B"))
             {
                 fiele_hj_tt2 = "";
+                fiele_hj_ht2 = "";
             }
 
             if (!usr.pic_bool("C"))
             {
                 fiele_hj_tt3 = "";
+                fiele_hj_ht3 = "";
             }
 
             // Links and names are joined in the same section order (main, video, gallery,

@@ -248,6 +248,7 @@ namespace allanor
             if (usr.pic_bool("B") == false)
             {
                 B_zhanshi_jg = "";
+                B_all_jg_hang = "";
             }
             if (usr.pic_bool("C") == false)
             {

@@ -219,8 +219,8 @@ namespace allanor
             string str7 = "";
             string ailibaba_html = this.jpg_to_url(str7);
             string str10 = this.Save_filename(ailibaba_html, "C" + usr.half_filename("描述"));
-            // A list that is switched off loses its URLs but keeps its names. Blank URL lines are
-            // then trimmed, and the arrays can differ in length.
+            // A list that is switched off loses its URLs and its names, so the arrays keep the same
+            // length.
             if (!usr.pic_bool("A"))
             {
                 fie_ddr = "";
@@ -228,10 +228,12 @@ namespace allanor
             if (!usr.pic_bool("B"))
             {
                 str5 = "";
+                fie_name = "";
             }
             if (!usr.pic_bool("C"))
             {
                 ailibaba_html = "";
+                str10 = "";
             }
             // Joined with line breaks in A, B, C order. qu_tou_wei then trims the ends so that
             // empty groups do not leave outer blank lines.

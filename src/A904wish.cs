@@ -258,7 +258,7 @@ namespace allanor
 
 
 
-            // When a group is switched off, only its link list is blanked.
+            // When a group is switched off, its link list is blanked, and so are the gallery names.
             if (!usr.pic_bool("A"))
             {
                 ail_jpg_a = "";
@@ -267,6 +267,7 @@ namespace allanor
             if (!usr.pic_bool("B"))
             {
                 ailibaba_html = "";
+                ailij = "";
             }
             if (!usr.pic_bool("C"))
             {

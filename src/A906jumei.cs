@@ -284,13 +284,13 @@ namespace allanor
             new_html2 = new_html2 + "{t}" + save_title_desc;
 
             if (!usr.pic_bool("A"))
-                save_jpg = "";
+                save_jpg = save_title = "";
 
             if (!usr.pic_bool("B"))
-                save_B_zhan = "";
+                save_B_zhan = save_title_B = "";
 
             if (!usr.pic_bool("C"))
-                save_jpg_desc = "";
+                save_jpg_desc = save_title_desc = "";
 
             string XXXXTX = save_jpg + Environment.NewLine + save_B_zhan + Environment.NewLine + save_jpg_desc;
             string XXXNAME = save_title + Environment.NewLine + save_title_B + Environment.NewLine + save_title_desc;

@@ -218,14 +218,17 @@ namespace allanor
             if (usr.pic_bool("A") == false)
             {
                 xx_urls = "";
+                a_fname = "";
             }
             if (usr.pic_bool("B") == false)
             {
                 z_jpg = "";
+                z_fname = "";
             }
             if (usr.pic_bool("C") == false)
             {
                 miao_jpg = "";
+                miao_fname = "";
             }
             string s_bb = xx_urls + Environment.NewLine + z_jpg + Environment.NewLine + miao_jpg;
             string s_oo = a_fname + Environment.NewLine + z_fname + Environment.NewLine + miao_fname;

@@ -232,9 +232,9 @@ namespace allanor
 
 
 
-            if (!usr.pic_bool("A")) { zhut_jpg_120 = ""; }
-            if (!usr.pic_bool("B")) { zhanshi_url = ""; }
-            if (!usr.pic_bool("C")) { zhanshi_url2 = ""; }
+            if (!usr.pic_bool("A")) { zhut_jpg_120 = ""; a_q_120 = ""; }
+            if (!usr.pic_bool("B")) { zhanshi_url = ""; zhanshi_path = ""; }
+            if (!usr.pic_bool("C")) { zhanshi_url2 = ""; C_zhanshi_path = ""; }
 
 
             // The line order is main, gallery, description, with no video line. re_xial keeps the

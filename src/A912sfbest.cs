@@ -189,8 +189,8 @@ namespace allanor
             C_html_tpjiek = C_html_tpjiek + "{t}" + master_tulajpg_filename;
 
             if (usr.pic_bool("A") == false) { jpg = ""; }
-            if (usr.pic_bool("B") == false) { bbb_tulaodi_jpg = ""; }
-            if (usr.pic_bool("C") == false) { lllljpg_xx = ""; }
+            if (usr.pic_bool("B") == false) { bbb_tulaodi_jpg = ""; B1_tulaodi_jpg = ""; }
+            if (usr.pic_bool("C") == false) { lllljpg_xx = ""; master_tulajpg_filename = ""; }
             string jpg_important_dd = jpg + Environment.NewLine + bbb_tulaodi_jpg + Environment.NewLine + lllljpg_xx;
 
             string pic_fie_name = A1_tulaodi_jpg + "" + Environment.NewLine + "" + B1_tulaodi_jpg + "" + Environment.NewLine + master_tulajpg_filename + "";

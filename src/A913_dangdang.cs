@@ -262,9 +262,9 @@ namespace allanor
             html_C2 = html_C2 + "{t}" + CFiename;
             html_C2_jpg = html_C2_jpg + "{t}" + CFiename;
             //保存设定
-            if (!usr.pic_bool("A")) { AJPG = ""; }
-            if (!usr.pic_bool("B")) { BJPG = ""; }
-            if (!usr.pic_bool("C")) { CJPG = ""; }
+            if (!usr.pic_bool("A")) { AJPG = ""; AFiename = ""; }
+            if (!usr.pic_bool("B")) { BJPG = ""; BFiename = ""; }
+            if (!usr.pic_bool("C")) { CJPG = ""; CFiename = ""; }
 
 
             // Joins the address lists and name lists in A, B, C order; qu_tou_wei is called next

@@ -186,9 +186,9 @@ namespace allanor
             na_miaoshu_html2 = na_miaoshu_html2 + "{t}" + C_picname_2wen;
 
             //综合处理
-            if  (!usr.pic_bool("A")) { A_picurl_2wen = ""; }
-            if (!usr.pic_bool("B")) { B_picurl_2wen = ""; }
-            if (!usr.pic_bool("C")) { C_strHTML = ""; }
+            if  (!usr.pic_bool("A")) { A_picurl_2wen = ""; A_picname_2wen = ""; }
+            if (!usr.pic_bool("B")) { B_picurl_2wen = ""; B_picname_2wen = ""; }
+            if (!usr.pic_bool("C")) { C_strHTML = ""; C_picname_2wen = ""; }
 
             // The lists are joined in the fixed order A, B, C. Both lists must keep that order so
             // that index i pairs a link with its name.
@@ -690,9 +690,9 @@ namespace allanor
             na_miaoshu_pinjie = na_miaoshu_pinjie + "{t}" + C_picname_2wen;
 
             //综合处理
-            if (!usr.pic_bool("A")) { A_picurl_2wen = ""; }
-            if (!usr.pic_bool("B")) { B_picurl_2wen = ""; }
-            if (!usr.pic_bool("C")) { C_picurl_2wen = ""; }
+            if (!usr.pic_bool("A")) { A_picurl_2wen = ""; A_picname_2wen = ""; }
+            if (!usr.pic_bool("B")) { B_picurl_2wen = ""; B_picname_2wen = ""; }
+            if (!usr.pic_bool("C")) { C_picurl_2wen = ""; C_picname_2wen = ""; }
 
             string ddr = A_picurl_2wen + Environment.NewLine + B_picurl_2wen + Environment.NewLine + C_picurl_2wen;//同步到远程的文件的路径
             string save_filename_2wen = A_picname_2wen + Environment.NewLine + B_picname_2wen + Environment.NewLine + C_picname_2wen;

@@ -292,9 +292,9 @@ namespace allanor
             C_html_needwrite = C_html_needwrite + "{t}" + C_name;
             //是否完成开关
 
-            if (usr.pic_bool("A") == false) { A_name = ""; }
-            if (usr.pic_bool("B") == false) { B_jpg = ""; }
-            if (usr.pic_bool("C") == false) { C_jpg = ""; }
+            if (usr.pic_bool("A") == false) { A_name = ""; A_name_all = ""; }
+            if (usr.pic_bool("B") == false) { B_jpg = ""; B_name = ""; }
+            if (usr.pic_bool("C") == false) { C_jpg = ""; C_name = ""; }
 
             // Same order as the name list, so index i of each list forms an address/name pair.
             string str_ddr = A_name + Environment.NewLine + Bvideo_jpg + Environment.NewLine + B_jpg + Environment.NewLine + Environment.NewLine + C_jpg;

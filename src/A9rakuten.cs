@@ -255,11 +255,11 @@ namespace allanor
             string CCC = Save_filename(Cort, "C" + usr.half_filename("描述"));
             #endregion
 
-            // A disabled group empties only its URL list, while the name list keeps all three
-            // groups. The two arrays can then differ in length.
-            if (usr.pic_bool("A") == false) { SoFN = ""; }
-            if (usr.pic_bool("B") == false) { Bo = ""; }
-            if (usr.pic_bool("C") == false) { Cort = ""; }
+            // A disabled group empties both its URL list and its name list, so the two arrays
+            // keep the same length.
+            if (usr.pic_bool("A") == false) { SoFN = ""; SoFA = ""; }
+            if (usr.pic_bool("B") == false) { Bo = ""; BoFA = ""; }
+            if (usr.pic_bool("C") == false) { Cort = ""; CCC = ""; }
 
             string q2 = SoFN + System.Environment.NewLine + Bo + System.Environment.NewLine + Cort;
             string q3 = SoFA + System.Environment.NewLine + BoFA + System.Environment.NewLine + CCC;
