@@ -412,8 +412,8 @@ namespace allanor
         public string miaoshu_html(string newtext)
         {
             string allInner = "";
-            // Only pages containing "amazon.cn" are handled. The returned value is the first
-            // extraction, made before any of the trimming below.
+            // Only pages containing "amazon.cn" are handled. The returned value is the extraction
+            // after the trimming below.
             if (newtext.IndexOf("amazon.cn") > 0)
             {
                 //=============//AutoLink
@@ -501,6 +501,7 @@ namespace allanor
                 {
                     divinner = divinner.Substring(0, xint);
                 }
+                allInner = divinner;
             }
             else
             {

@@ -547,8 +547,6 @@ namespace allanor
                     "data-feature-name=\"productDescription\" data-template-name=\"productDescription\" " +
                     "class=\"a-row feature\">{tld}<div id=\"productDescription\" " +
                     "class=\"a-section a-spacing-small\">{tld}<h2 class=\"default\">商品描述</h2>", "  <td class=\"bucket\">{tld}jQuery.get(\"/gp/customer-reviews/common/du/recordHistoPopAjax.html\", null);{tld}<div id=\"detail_bullets_id\">{tld}reviewBucketHeader{tld}商品评论");
-                // strnr is taken before the trimming below, so the returned value is the untrimmed
-                // slice.
                 strnr = pp;
 
                 string aa = "class=\"a-carousel-col a-carousel-right\"";
@@ -636,6 +634,7 @@ namespace allanor
                 {
                     pp = pp.Substring(0, a4w);
                 }
+                strnr = pp;
 
                 #endregion
             }

@@ -1921,8 +1921,8 @@ namespace allanor
 
 
         /// <summary>
-        /// Only amazon.cn pages give a description; every other URL returns "". Note that the
-        /// returned text is taken before the trimming below.
+        /// Only amazon.cn pages give a description; every other URL returns "". The returned text
+        /// is taken after the trimming below.
         /// </summary>
         public string miaoshu_html(string newtext)
         {
@@ -1968,6 +1968,7 @@ namespace allanor
 
                 m = zmsj.IndexOf(wei5);
                 if (m > 100) { zmsj = zmsj.Substring(0, m); }
+                jpg_html = zmsj;
 
 
 

@@ -494,7 +494,7 @@ namespace allanor
         }
         /// <summary>
         /// Only pages containing "amazon.cn" at a position above 0 are handled. The result is the
-        /// description cut taken before the further trimming steps below.
+        /// description cut after the further trimming steps below.
         /// </summary>
         public string miaoshu_html(string newtext)
         {
@@ -583,6 +583,7 @@ namespace allanor
                     {
                         piaz = piaz.Substring(0, ik);
                     }
+                    u = piaz;
                 }
             }
             else

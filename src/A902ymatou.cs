@@ -582,6 +582,7 @@ namespace allanor
                 {
                     new_text = new_text.Substring(0, int0);
                 }
+                new_html = new_text;
             }
 
 

@@ -449,8 +449,8 @@ namespace allanor
         public string miaoshu_html(string newtext)
         {
             string str = "";
-            // Only amazon.cn pages produce a description. The value returned is the first tiqu
-            // result, taken before the carousel and review trimming below.
+            // Only amazon.cn pages produce a description. The value returned is the tiqu result
+            // after the carousel and review trimming below.
             if (newtext.IndexOf("amazon.cn") > 0)
             {
                 string shtml = this.tiqu(newtext, "<div id=\"productDescription_feature_div\" data-feature-name=\"productDescription\" data-template-name=\"productDescription\" class=\"a-row feature\">{tld}<div id=\"productDescription\" class=\"a-section a-spacing-small\">{tld}<h2 class=\"default\">商品描述</h2>", "  <td class=\"bucket\">{tld}jQuery.get(\"/gp/customer-reviews/common/du/recordHistoPopAjax.html\", null);{tld}<div id=\"detail_bullets_id\">{tld}reviewBucketHeader{tld}商品评论");
@@ -534,6 +534,7 @@ namespace allanor
                 {
                     shtml = shtml.Substring(0, index);
                 }
+                str = shtml;
             }
             else
             {

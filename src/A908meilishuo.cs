@@ -460,6 +460,7 @@ namespace allanor
 				{
 					text = text.Substring(0, num);
 				}
+				result = text;
 			}
 			else
 			{

@@ -559,6 +559,7 @@ namespace allanor
                 {
                     ai01 = ai01.Substring(0, iLen1);
                 }
+                ai0 = ai01;
             }
             else
             {
