@@ -441,7 +441,6 @@ namespace allanor
 
             string C_picture_filename = A_filename + Environment.NewLine + B_filename + Environment.NewLine + B_picture_url_gif + Environment.NewLine + Environment.NewLine + C_filename;
 
-            "XRR1".IndexOf("1");
             C_picture_url2 = Fuc.qu_tou_wei(C_picture_url2, System.Environment.NewLine);
             C_picture_filename = Fuc.qu_tou_wei(C_picture_filename, System.Environment.NewLine);
 

@@ -286,7 +286,6 @@ namespace allanor
             String url_16fen = A_html + Environment.NewLine + B_vedio_url + Environment.NewLine + B_jpg_url + Environment.NewLine + Environment.NewLine + c_jpg_url;
             String fie_16fen = A_vedio_filename + Environment.NewLine + B_vedio_filename + Environment.NewLine + B_html + Environment.NewLine + Environment.NewLine + C_jpg_filename;
 
-            Int32 z_w = "XRR1".IndexOf("1");
 
             
             url_16fen = Fuc.qu_tou_wei(url_16fen, Environment.NewLine);
