@@ -80,6 +80,7 @@ namespace allanor
                 lableerr.Text = "err,您输入的链接不符合规范[err]";
                 return;
             }
+            httpstr = new A0daohang().GetHttp123(urla);
 
             if (httpstr == "{err}")
             {
@@ -230,6 +231,7 @@ namespace allanor
             A0daohang dh = new A0daohang();
 
             string fghf = "";
+            this.http_all = this.http_hrf_buy = this.http_subject = this.http_img = this.http_css = this.http_js = "";
             // "{s}" is prepended so the split always yields a first segment, even for text with no
             // markers.
             string[] fengeshtml = Regex.Split("{s}" + shtml, "{s}", RegexOptions.IgnoreCase);
@@ -760,7 +762,7 @@ namespace allanor
             httpstr = httpstr.Replace(System.Environment.NewLine + System.Environment.NewLine, System.Environment.NewLine);
             httpstr = httpstr.Replace(System.Environment.NewLine + System.Environment.NewLine, System.Environment.NewLine);
             httpstr = httpstr.Replace(System.Environment.NewLine + System.Environment.NewLine, System.Environment.NewLine);
-            string cjxx = textBox1.Text;
+            string cjxx = urla;
             cjxx = cjxx.Replace("://", "{gg}");
 
             string http_tmb = tiqu(cjxx, "", "{gg}");

@@ -69,13 +69,18 @@ namespace tests
         public void Shop_link_window_hands_the_item_links_to_the_batch_list()
         {
             string shop = Server.Page("/shop/list.html", "shop.html");
-            string batch = null;
+            string other = Server.Raw("/shop/other.html", System.Text.Encoding.UTF8.GetBytes("<html><body><a href=\"" + Server.Root + "/item.jd.com/100099990001.html\">JD item 3</a></body></html>"), "text/html");
+            string batch = null, first = null;
             Ui.Run(() =>
             {
                 Ui.Answer(f =>
                 {
                     if (!(f is listfrom)) { f.Close(); return; }
                     Ui.Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
+                    // The other page is collected first; the shop's list must not keep its link.
+                    Ui.Get<TextBox>(f, "textBox1").Text = other;
+                    Ui.Get<Button>(f, "button4").PerformClick();
+                    first = Ui.Get<RichTextBox>(f, "richTextBox2").Text;
                     Ui.Get<TextBox>(f, "textBox1").Text = shop;
                     Ui.Get<Button>(f, "button4").PerformClick();
                     if (Ui.Get<RichTextBox>(f, "richTextBox2").Text == "") { f.Close(); return; }
@@ -88,6 +93,7 @@ namespace tests
             });
             Assert.Equal(new[] { Server.Root + "/item.jd.com/100012043978.html", Server.Root + "/www.amazon.com/dp/b0test1234?th=1", Server.Root + "/item.jd.com/100077770001.html" },
                 batch.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Equal(Server.Root + "/item.jd.com/100099990001.html" + Environment.NewLine, first);
         }
 
         [Fact]
