@@ -20,25 +20,26 @@ class A0Fc
         public string nr_pd_link_shtml(string nrshtml, string pd, string url)
         {
             // Splits the HTML on each closing anchor and rebuilds it in two forms: "passurl" and
-            // "onlyurl". Any other mode returns the input unchanged. Each output starts from the
-            // full original text, and the processed pieces are appended after it.
+            // "onlyurl". Any other mode returns the input unchanged. Each output is built from the
+            // processed pieces alone, and "passurl" ends with the text after the last anchor.
             A0daohang altw = new A0daohang();
             string s = nrshtml;
             string s0;
             string s2;
-            s0 = nrshtml;
-            s2 = nrshtml;
+            s0 = "";
+            s2 = "";
             string[] sorsplit = Regex.Split(nrshtml, "</a>", RegexOptions.IgnoreCase);
             string[] s0split = new string[sorsplit.Length];
             string[] s2split = new string[sorsplit.Length];
             string tiqutext;
-            // The last split piece has no closing anchor after it, so it is skipped.
+            // The last split piece has no closing anchor after it, so it is not processed here;
+            // "passurl" gets it as it is below.
             for (int i = 0; i < sorsplit.Length - 1; i++)
             {
-                // The first extraction is overwritten by the second, so only the text up to the
-                // first quote, space or '>' is passed on.
-                tiqutext = tiqu(sorsplit[i], "href={tld}href=\"{tld}href='","");
-                tiqutext = tiqu(sorsplit[i], "", "\"{tld}'{tld} {tld}>");
+                // The link is the text after "href=" and its quote, up to the first quote, space
+                // or '>'.
+                tiqutext = tiqu(sorsplit[i], "href=\"{tld}href='{tld}href=","");
+                tiqutext = tiqu(tiqutext, "", "\"{tld}'{tld} {tld}>");
 
                 string baselinkxx = altw.get_baselink(tiqutext);
                 string altwitemid = altw.get_itemid(tiqutext);
@@ -60,6 +61,7 @@ class A0Fc
                 s0 += s0split[i];
                 s2 += s2split[i];
             }
+            s0 += sorsplit[sorsplit.Length - 1];
 
             if (pd == "passurl")
             {
@@ -87,7 +89,7 @@ class A0Fc
             string s = nrshtml;
             string s0;
             string s2;
-            s0 = nrshtml;
+            s0 = "";
             s2 = nrshtml;
             // Removes up to 100 anchors. s2 keeps the text with anchors stripped ("passurl"), and
             // s0 gathers the removed anchor bodies ("onlyurl").
@@ -151,7 +153,7 @@ class A0Fc
                 return "";
             }
 
-            if (newtext.IndexOf("http") > 0)
+            if (newtext.IndexOf("http") >= 0)
             {
                 // Lazily matches from "http" to the first quote, caret or whitespace. The closing
                 // character is part of the match and is cut off below.
@@ -1687,16 +1689,15 @@ class A0Fc
                                                 }
 
                                                 // {rep} removes all spaces from the value before
-                                                // replacing it. The logging line reads characters 0
-                                                // to 2 of the value, so it needs at least 3
-                                                // characters.
+                                                // replacing it. The logging line pads the value so
+                                                // that it can read characters 0 to 2.
                                                 hue = (" " + hue).Replace(" ", "");
                                                 if (hue.Length > 0)
                                                 {
                                                     result = result.Replace(hue ?? "", jit ?? "");
                                                 }
                                                 usr.errlog = usr.errlog + "sor_shtml.length[" + result.Length + "]" + "__" + "sor_shtml" + ":" + "[" + (hue.Length == ("com/item/".Length)).ToString() + "]" + "[" + (hue.ToString() == "com/item/").ToString() + "]" + "[" + (jit == "com?id=").ToString() + "]" + Environment.NewLine;
-                                                usr.errlog = usr.errlog + S4ttype + " :sub" + "[" + hue.Substring(0, 1) + "]" + "[" + hue.Substring(1, 2) + "]" + "  " + Environment.NewLine;
+                                                usr.errlog = usr.errlog + S4ttype + " :sub" + "[" + (hue + "   ").Substring(0, 1) + "]" + "[" + (hue + "   ").Substring(1, 2) + "]" + "  " + Environment.NewLine;
                                                 break;
                                             case "{write}":
                                                 if (hue == "nr")

@@ -395,9 +395,9 @@ namespace allanor
                         }
                         else
                         {
-                            // Clears the links gathered so far, so an item without images drops
-                            // the image links of earlier items.
-                            aa3 = "";
+                            // An item without images gets an empty link and name, so the links of
+                            // earlier items stay paired with their names.
+                            zzz2 = "";
                             zzz5 = "";
                         }
                         aa3 = aa3 + zzz2 + ";";
@@ -865,7 +865,7 @@ namespace allanor
                     if (hyj2.IndexOf(".mpg") > 0 || hyj2.IndexOf(".mp4") > 0 || hyj2.IndexOf(".flv") > 0)
                     {
                         hyg1 = wwww[i].Value;
-                        string hyk2 = wwww[i].Value;
+                        string hyk2 = hyj2;
                         int hya3 = hyk2.IndexOf(".mpg");
                         int hyb4 = hyk2.IndexOf(".mp4");
                         int hyc5 = hyk2.IndexOf(".flv");

@@ -833,7 +833,7 @@ namespace allanor
             shtml = shtml.Replace(",\"valFlashUrl\":\"https:", "{sptxinhaho},\"valFlashUrl\":\"http:");
             shtml = shtml.Replace(",\"valFlashUrl\":\"http:", "{sptxinhaho},\"valFlashUrl\":\"http:");
             shtml = shtml.Replace(",\"valFlashUrl\":\"//", "{sptxinhaho},\"valFlashUrl\":\"http://");
-            shtml = shtml.Replace("{sptxinhaho}{sptxinhaho}", "{sptxinhaho}");
+            shtml = System.Text.RegularExpressions.Regex.Replace(shtml, "(\\{sptxinhaho\\})+", "{sptxinhaho}");
             if (shtml.IndexOf("\"valFlashUrl\":\"http:") > 0)
             {
                 // The padding guarantees that asd[0] and asd[1] exist. Only the first two segments
@@ -923,7 +923,7 @@ namespace allanor
 
 
                         string vid = "";
-                        if (shipinjscode1.IndexOf(",\"mainVideoId\":") > 0)
+                        if (shtml.IndexOf(",\"mainVideoId\":") > 0)
                         {
                             vid = shtml;
                             vid = tiqu(vid, ",\"mainVideoId\":\"{tld}\"videoId\":\"", "");

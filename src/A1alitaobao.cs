@@ -873,7 +873,7 @@ namespace allanor
 			shtml=shtml.Replace(",\"valFlashUrl\":\"https:",  "{sptxinhaho},\"valFlashUrl\":\"http:");
 			shtml=shtml.Replace(",\"valFlashUrl\":\"http:",  "{sptxinhaho},\"valFlashUrl\":\"http:");
 			shtml=shtml.Replace(",\"valFlashUrl\":\"//",  "{sptxinhaho},\"valFlashUrl\":\"http://");
-			shtml=shtml.Replace("{sptxinhaho}{sptxinhaho}", "{sptxinhaho}");
+			shtml=Regex.Replace(shtml, "(\\{sptxinhaho\\})+", "{sptxinhaho}");
 
 
 
@@ -959,7 +959,7 @@ namespace allanor
                                 
                                 
                                 string vid = "";
-                                if (cd.IndexOf(",\"mainVideoId\":") > 0 | cd.IndexOf(",\"videoId\":") > 0)
+                                if (shtml.IndexOf(",\"mainVideoId\":") > 0 | cd.IndexOf(",\"videoId\":") > 0)
                                 {
                                     vid = shtml;
                                     vid = tiqu(vid, ",\"mainVideoId\":\"{tld}\"videoId\":\"", "");

@@ -273,9 +273,9 @@ namespace allanor
         }
 
         /// <summary>
-        /// Cleans a title, keeping at most 229 characters. An empty title is replaced by the
-        /// current time as "yyyyMMddhhmmss", so the name is never empty. Note that hh is the
-        /// 12-hour clock.
+        /// Cleans a title, keeping the part before the first line break, angle bracket or one of
+        /// # ? | /, and at most 229 characters of it. An empty title is replaced by the current
+        /// time as "yyyyMMddhhmmss", so the name is never empty. Note that hh is the 12-hour clock.
         /// </summary>
         private string long230(string str)
         {
@@ -285,6 +285,7 @@ namespace allanor
             str = (str ?? "").Replace("*", "X");
             string xcc = "";
             string[] asdfa = Regex.Split((str + "{g}").Replace("\"", "_").Replace("\\", "_").Replace(":", "_").Replace("\n", "{g}").Replace("#", "{g}").Replace(":", "{g}").Replace("*", "{g}").Replace("?", "{g}").Replace(">", "{g}").Replace("<", "{g}").Replace("|", "{g}").Replace("\"", "{g}").Replace("\\", "{g}").Replace("/", "{g}"), "{g}", RegexOptions.IgnoreCase);
+            str = asdfa[0];
 
             if ((str + "1").Length <= 230) { xcc = str; } else { xcc = (str + "1").Substring(0, 229); }
             if ((xcc.Length < 1)) { xcc = System.DateTime.Now.ToString("yyyyMMddhhmmss"); }
@@ -331,7 +332,7 @@ namespace allanor
 
                         ggg = matchesHREF[i].Value;
 
-                        string gggg = matchesHREF[i].Value;
+                        string gggg = sssssssssssssssssjj;
                         int m1 = gggg.IndexOf(".mpg");
                         int m2 = gggg.IndexOf(".mp4");
                         int m3 = gggg.IndexOf(".flv");

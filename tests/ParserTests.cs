@@ -82,7 +82,7 @@ namespace tests
             {
                 File.WriteAllText(setfile, shipped.TrimEnd() + "{tldrows}shop.example.com" + c + c
                     + "{tiqu}[:]<div id=\"main-imgs\">{f}</div>" + c + "{tiqu}[:]<div id=\"gallery\">{f}</div>" + c + c
-                    + "{tiqu}[:]<div id=\"desc\">{f}</div>" + c + c + "{qual}[:]ShopExample" + c + c + c + c + c + c);
+                    + "{tiqu}[:]<div id=\"desc\">{f}</div>{tldtpye}{rep}[:]p>{f}b>" + c + c + "{qual}[:]ShopExample" + c + c + c + c + c + c);
                 new A0daohang().load_suport_from_text();
             }
             finally
@@ -96,6 +96,41 @@ namespace tests
                 pub.fie_ddr.Select(d => d.Substring(d.IndexOf("GEN_") + 4, d.Length - d.IndexOf("GEN_") - 8)).ToArray());
             Assert.EndsWith("\\ShopExample_77\\", pub.path_df);
             Assert.Contains("@title.txt", ItemFiles(pub.path_df));
+        }
+
+        [Fact]
+        public void Variant_list_keeps_the_links_of_the_items_before_one_without_pictures()
+        {
+            string item = "<li><div data-sku-config='{\"name\":\"#\"}' data-imgs='{\"original\":\"http://h.example/sku_#.jpg\"}'></div></li>";
+            string list = "<ul>" + item.Replace("#", "Red") + "<li><div data-sku-config='{\"name\":\"Blue\"}'></div></li>" + item.Replace("#", "Green") + "</ul>";
+            Assert.Equal("http://h.example/sku_Red.jpg;;http://h.example/sku_Green.jpg;", new A1ali1688().sku(list, "imglink"));
+            Assert.Equal("A产品0001.jpg;;A产品0002.jpg;", new A1ali1688().sku(list, "img_filename"));
+        }
+
+        [Fact]
+        public void Description_links_to_other_items_are_split_from_the_description()
+        {
+            string item = "<a href=\"http://item.jd.com/100012043978.html\"><img src=\"http://h.example/ad.jpg\"></a>";
+            string about = "<a href=\"http://h.example/about.html\">About</a>";
+            string html = "<p><img src=\"http://h.example/d1.jpg\"></p>" + item + "<p>" + about + "</p><p><img src=\"http://h.example/d2.jpg\"></p>";
+            Assert.Equal("<p><img src=\"http://h.example/d1.jpg\"></p><p>" + about + "</p><p><img src=\"http://h.example/d2.jpg\"></p>", new A0Fc().nr_pd_link_shtml(html, "passurl", ""));
+            Assert.Equal("<a>href=\"http://item.jd.com/100012043978.html\"><img src=\"http://h.example/ad.jpg\"></a>", new A0Fc().nr_pd_link_shtml(html, "onlyurl", ""));
+        }
+
+        [Fact]
+        public void Link_lists_take_a_leading_link_and_upper_case_video_extensions()
+        {
+            string pictures = "http://h.example/p/pic_0001.jpg" + Environment.NewLine + "http://h.example/p/pic_0002.jpg";
+            Assert.Equal(pictures, new A0Fc().pailiejpg(pictures));
+            string video = "<script>var v = \"http://h.example/video/Clip_0001.MP4\";</script>";
+            Assert.Equal("http://h.example/video/Clip_0001.MP4", new A8amazoncom().shipin_to_url(video).Trim());
+            Assert.Equal("http://h.example/video/Clip_0001.MP4", new A1ali1688().shipin_to_url(video).Trim());
+        }
+
+        [Fact]
+        public void Amazon_title_stops_before_a_character_a_file_name_cannot_hold()
+        {
+            Assert.Equal("Men's Shirt", new A0daohang().http_title("<html><title>Amazon.com | Men's Shirt | Blue</title></html>", Server.Root + "/www.amazon.com/dp/B0TEST1234?th=1"));
         }
 
         [Fact]
