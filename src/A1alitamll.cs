@@ -825,7 +825,7 @@ namespace allanor
             // Every form of video field, including the protocol-relative "//" form, is turned into
             // the marker {sptxinhaho} followed by "valFlashUrl":"http:". This lets the page be
             // split on the marker.
-            shtml = shtml.Replace("\"imgVedioUrl\":\"//", "{sptxinhaho},\"valFlashUrl\":\"http:");
+            shtml = shtml.Replace("\"imgVedioUrl\":\"//", "{sptxinhaho},\"valFlashUrl\":\"http://");
             shtml = shtml.Replace("\"imgVedioUrl\":\"htt", "{sptxinhaho},\"valFlashUrl\":\"htt");
             // https links are downgraded to http here, so later tests only need to look for
             // "http:".

@@ -598,7 +598,7 @@ namespace allanor
         {
             string biaoti = "";
             A0Fc p = new A0Fc();
-            shtml = shtml.Replace("\"imgVedioUrl\":\"//", ",\"valFlashUrl\":\"http:");
+            shtml = shtml.Replace("\"imgVedioUrl\":\"//", ",\"valFlashUrl\":\"http://");
             shtml = shtml.Replace("\"imgVedioUrl\":\"htt", ",\"valFlashUrl\":\"htt");
 
             shtml = shtml.Replace(",\"valFlashUrl\":\"https:", ",\"valFlashUrl\":\"http:");

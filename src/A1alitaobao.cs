@@ -867,7 +867,7 @@ namespace allanor
 			A0Fc a=new A0Fc();
 
 			//在JPG的代码前增加<imgVedioUrl>
-			shtml=shtml.Replace("\"imgVedioUrl\":\"//",  "{sptxinhaho},\"valFlashUrl\":\"http:");
+			shtml=shtml.Replace("\"imgVedioUrl\":\"//",  "{sptxinhaho},\"valFlashUrl\":\"http://");
 			shtml=shtml.Replace("\"imgVedioUrl\":\"htt",  "{sptxinhaho},\"valFlashUrl\":\"htt");
 			
 			shtml=shtml.Replace(",\"valFlashUrl\":\"https:",  "{sptxinhaho},\"valFlashUrl\":\"http:");
